@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class FreeSpinBigWildAnim_pre : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

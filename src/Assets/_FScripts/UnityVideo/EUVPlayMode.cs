@@ -1,0 +1,5 @@
+public enum EUVPlayMode
+{
+	Loop,
+	Once
+}

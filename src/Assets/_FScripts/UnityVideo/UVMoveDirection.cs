@@ -1,0 +1,7 @@
+public enum UVMoveDirection
+{
+	Left,
+	Right,
+	Up,
+	Down
+}

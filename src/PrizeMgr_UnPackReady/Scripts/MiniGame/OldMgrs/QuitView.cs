@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class QuitView : ViewBase
+{
+		void Start ()
+		{
+				safeUseDB();
+				Application.Quit();
+		}
+}
