@@ -1,8 +1,3 @@
-public enum EM_BGMusic
-{
-    None = -1,
-    gameBG,
-}
 
 // 游戏风格
 public enum EM_NewGameType

@@ -1,0 +1,4 @@
+// Stands in for Unity (UnityEngine): the engine is not on these machines.
+namespace UnityEngine
+{
+}
