@@ -3,7 +3,6 @@ using System.Xml;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using Mime;
 
 public class RaceDB : DataBase
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using DB;
-using EC;
-using SimpleJson;
 
 public class UserInitMgr : ViewBase,EventHandler
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DB;
-using EC;
-using SimpleJson;
 
 public class UserLoadingMgr : ViewBase,EventHandler
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DB;
 
 public class UserLoginMgr : ViewBase {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DB_Structs;
 
 /// <summary>
 /// 送全金额，大类型 Alert类

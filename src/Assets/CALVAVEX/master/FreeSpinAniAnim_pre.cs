@@ -1,4 +1,3 @@
-using DeckXmlDef;
 using UnityEngine;
 
 public class FreeSpinAniAnim_pre : ViewBase

@@ -1,5 +1,4 @@
 using System.Linq;
-using DeckXmlDef;
 using UnityEngine;
 
 public class RedFly_pre : MonoBehaviour

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DeckXmlDef;
 using UnityEngine;
 
 public class SpeedUpAnim_pre : ViewBase

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using DeckXmlDef;
+using UnityEngine;
 
 public class StandWildAnim_pre : ViewBase {
     //Inspector赋值

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DeckXmlDef;
 using UnityEngine;
 
 public class firstSpeedUpAnim_pre : ViewBase

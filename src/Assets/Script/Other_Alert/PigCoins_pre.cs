@@ -1,5 +1,4 @@
 using System;
-using lorbevel;
 using UnityEngine;
 public class PigCoins_pre : ViewBase, AlertHandler, EventHandler
 {

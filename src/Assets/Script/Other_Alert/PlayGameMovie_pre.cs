@@ -1,5 +1,4 @@
 using System;
-using lorbevel;
 using UnityEngine;
 public class PlayGameMovie_pre : ViewBase, AlertHandler, EventHandler {
     public UISprite MovieRimImg;

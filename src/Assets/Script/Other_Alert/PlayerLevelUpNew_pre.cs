@@ -1,5 +1,4 @@
 using System;
-using lorbevel;
 using UnityEngine;
 public class PlayerLevelUpNew_pre : ViewBase, AlertHandler, EventHandler {
     public GameObject LevelUpNew;

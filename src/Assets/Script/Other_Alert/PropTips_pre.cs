@@ -1,4 +1,3 @@
-using lorbevel;
 using UnityEngine;
 public class PropTips_pre : ViewBase, AlertHandler {
     public GameObject WildObj;

@@ -1,5 +1,4 @@
 using System;
-using lorbevel;
 using UnityEngine;
 public class QuitConfirm_pre : ViewBase, AlertHandler, EventHandler {
     public GameObject OldQuit;

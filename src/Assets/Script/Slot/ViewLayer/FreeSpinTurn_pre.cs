@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DB;
-using UILib;
-using Debuger = MobileDebuger.Debuger;
 
 public class FreeSpinTurn_pre : ViewBase ,AlertHandler,EventHandler
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DB;
-using UILib;
 
 public class FundInfo_pre : ViewBase, AlertHandler, EventHandler
 {

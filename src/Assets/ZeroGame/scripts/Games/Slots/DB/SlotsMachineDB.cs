@@ -551,12 +551,6 @@ public partial class SlotsMachineDB : DataBase {
         }
     }
 
-    public MissionDB.MissionInfo V_NowMission {
-        get {
-            return m_NowMission;
-        }
-    }
-
 
     public bool V_IsLeftMiniGame {
         get {

@@ -1,3 +1,4 @@
+using UnityEngine;
 public class DelayAnim_pre : ViewBase
 {   
     public UIAtlas m_DelayAtlas;

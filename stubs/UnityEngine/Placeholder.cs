@@ -1,4 +1,0 @@
-// Stands in for Unity (UnityEngine): the engine is not on these machines.
-namespace UnityEngine
-{
-}
