@@ -96,6 +96,14 @@ namespace UnityEngine
             try { return build(); }
             finally { s_Building--; }
         }
+        // Live objects from scene text (the format of prefab files: see Serialization.cs); used by the scene table.
+        public static List<GameObject> BuildText(string text, string source)
+        {
+            List<GameObject> roots = Build(() => PrefabReader.Read(text, source, false));
+            foreach (GameObject go in roots) Activate(go);
+            return roots;
+        }
+
         public static void Activate(GameObject root)
         {
             if (s_Building > 0) return;

@@ -133,7 +133,7 @@ namespace UnityEngine
     //   Name [tag=T] [layer=N] [inactive]   an object; indented two spaces under its parent
     //     [Type] [disabled]                 a script or component on the object above it
     //       field = value                   a serialized field (or property) of that component
-    // Values: 12, 1.5, true, Name (an enum value or a word), "text", (x, y, z), [a, b], *3 (three placeholders),
+    // Values: 12, 1.5, true, Name (an enum value or a word), "text", (x, y, z), [a, b], *3 (three placeholders), null*3,
     // &Root/Child (an object of this file, or of the live scene), <path> (an asset from Resources).
     internal static class PrefabReader
     {
@@ -180,6 +180,8 @@ namespace UnityEngine
                         string name = body.Substring(0, eq).Trim();
                         MemberInfo member = (MemberInfo)current.GetType().GetField(name, Members) ?? current.GetType().GetProperty(name, Members);
                         if (member == null) throw new Exception(current.GetType().Name + " has no field " + name);
+                        if (member is FieldInfo sf ? !sf.IsPublic && !sf.IsDefined(typeof(SerializeField), true) : !StandIn(current.GetType()))
+                            throw new Exception(current.GetType().Name + "." + name + " is not serialized");
                         pending.Add(new Pending { Target = current, Member = member, Value = body.Substring(eq + 3).Trim() });
                     }
                     else
@@ -241,6 +243,11 @@ namespace UnityEngine
                 Object asset = Resources.Load(text.Substring(1, text.Length - 2));
                 if (asset == null) throw new Exception("no asset " + text);
                 return Convert(asset, type);
+            }
+            if (text.StartsWith("null*"))
+            {
+                Type e = ElementType(type);
+                return Collection(type, e, new object[int.Parse(text.Substring(5))]);
             }
             if (text.StartsWith("*"))
             {
