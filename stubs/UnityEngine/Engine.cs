@@ -20,7 +20,7 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
         public static float Now { get; private set; }
         public static int ExceptionCount { get; private set; }
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; set; }
         public static Action<string> Log = line => Console.Error.WriteLine(line);
 
         static readonly List<GameObject> s_Objects = new List<GameObject>();

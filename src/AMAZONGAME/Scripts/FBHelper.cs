@@ -3,6 +3,7 @@ using UnityEngine;
 using LitJson;
 using System;
 using System.Xml;
+using Facebook;
 using Facebook.MiniJSON;
 
 public class FBHelper : ViewBase
@@ -93,7 +94,7 @@ public class FBHelper : ViewBase
     }
 
     //**********************************第二部登录*********************
-     public void FB_CallFBLogin(NetManager.RequestCallbackStringTable CompleteCallBack)
+     public void FB_CallFBLogin(NetManager.RequestCallbackStringTable CompleteCallBack = null)
      {
 
          m_ControlMgr.m_PhoneHelper.canReLoad = false;

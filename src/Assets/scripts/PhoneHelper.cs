@@ -983,7 +983,7 @@ public class PhoneHelper : ViewBase
     public string ClickAdType = "0";
     public string gameId = "YOUR_UNITY_ADS_GAME_ID";
     public string zoneId = "rewardedVideo";
-    string m_CheckVerAdd = "http://server1.example/slot/loading2";//检查版本更新版地址
+    [SerializeField] string m_CheckVerAdd = "http://server1.example/slot/loading2";//检查版本更新版地址
     public string m_CheckVerId = "21345";
     string m_PublicKey = string.Empty;//谷歌交换祕钥
     string m_maintainText = string.Empty;
@@ -1335,7 +1335,7 @@ public class PhoneHelper : ViewBase
     /// </summary>
     /// <param name="description"></param>
     /// <param name="fatal"></param>
-    public void GetExceptionTrack(string description, bool fatal)
+    public void GetExceptionTrack(string description, bool fatal = false)
     {
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -1412,7 +1412,7 @@ public class PhoneHelper : ViewBase
     /// <param name="action"></param>
     /// <param name="label"></param>
     /// <param name="value"></param>
-    public void GetEventTrack(string category, string action, string label, long value)
+    public void GetEventTrack(string category, string action = "", string label = "", long value = 1)
     {
         if (m_CheckVerAdd == "http://203.0.113.10:8080/slot/loading2")
         {

@@ -138,7 +138,7 @@ public class RuleInfoConfig : ConfigBase
     /// <returns></returns>
     public string F_GetRuleInfoById(int id)
     {
-        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.ThreeFiveThree)
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.ThreeToFive)
         {
             if (m_Rule.ContainsKey(id))
             {

@@ -272,7 +272,7 @@ public class UserInitMgr : ViewBase,EventHandler
     {
         if (m_ControlMgr.m_PhoneHelper.F_GetCanUseSpace() < 1048576)
         {
-            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GameSysErr, ((int)(Enum_SysErr.DeviceMemoryWarning)).ToString(), this.gameObject, "CallBack_FreeSpace",true);
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GameSysErr, ((int)(EM_ErrType.FreeSpaceNotEnough)).ToString(), this.gameObject, "CallBack_FreeSpace",true);
         }
         else
         {

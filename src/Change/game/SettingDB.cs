@@ -4148,6 +4148,13 @@ public class SettingDB : DataBase
         return false;
     }
 
+    //活动效果类型 getActivities eventValues里的类型
+    public enum ActiveId
+    {
+        Cooldown = 3,//限时购买
+        SpeedProduce = 8,//加速收集
+    }
+
     public ActivityInfo F_GetDouble(int Type)
     {
         foreach (KeyValuePair<int, ActivityInfo> tInfo in m_ActiveInfo)

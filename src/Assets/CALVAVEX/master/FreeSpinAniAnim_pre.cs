@@ -106,9 +106,9 @@ public class FreeSpinAniAnim_pre : ViewBase
 
             else
             {
-                m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeIconPicAlpha, pos.ToString(), ((int)SlotsMachineDB.enItemType.FreeSpinWild).ToString());
+                m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeIconPicAlpha, pos.ToString(), ((int)EM_SoltsIconInfo.icon_wild).ToString());
 
-                m_ControlMgr.m_DBMgr.m_slotsDB.F_SetIconIntByIndex(pos, (int)SlotsMachineDB.enItemType.FreeSpinWild);
+                m_ControlMgr.m_DBMgr.m_slotsDB.F_SetIconIntByIndex(pos, (int)EM_SoltsIconInfo.icon_wild);
 
                 if (m_ControlMgr.m_DBMgr.m_slotsDB.V_New256 == string.Empty)
                 {

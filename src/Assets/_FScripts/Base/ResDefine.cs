@@ -143,6 +143,7 @@ public enum EM_RewardStyle
     multiGoldReward,
     SpecialReward,
     goldAndSpecial,
+    miniGame,
 }
 // 奖励Winshow类型
 public enum EM_WinRewardAnimStyle

@@ -584,7 +584,7 @@ public class MissionDB : DataBase
 
     public void F_GetAllSlotsInfo()
     {
-        NetManager.RequestCallbackStringTable requestCallback = SlotsInfo_CallBack;
+        NetManager.RequestCallbackStringTable requestCallback = xml => SlotsInfo_CallBack(xml);
         m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getSlotInfo", null, requestCallback, true);
     }
 

@@ -131,7 +131,7 @@ public class SlotsIcon_pre : ViewBase ,EventHandler
 			{
 				m_IfStartAnimStart=false;
 				IconSprite.atlas=PropAtlas;
-				if(m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel==EM_SlotPanelType.ThreeSixNine)
+				if(m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel==EM_SlotPanelType.ThreeToFive)
 				{
 					IconSprite.spriteName="Wild5_3";
 					IconSprite.transform.localScale=new Vector3(184f,184f,1);

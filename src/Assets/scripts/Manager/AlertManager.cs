@@ -103,7 +103,7 @@ public class AlertManager : ViewBase, EventHandler
     {
         return m_IsShowAlert;
     }
-    public bool F_ShowAlert(EM_AlertStyle style, string alertParameter, GameObject CallBackObj = null, string CallBackFunName = "", bool BackGround = true)
+    public bool F_ShowAlert(EM_AlertStyle style, string alertParameter = "", GameObject CallBackObj = null, string CallBackFunName = "", bool BackGround = true)
     {
         Debuger.LogWarning("弹窗名字：" + style);
 

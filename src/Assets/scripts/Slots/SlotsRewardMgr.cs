@@ -1008,7 +1008,7 @@ public class SlotsRewardMgr : ViewBase, EventHandler
         {
             for (int i = 0; i < m_ControlMgr.m_DBMgr.m_slotsDB.V_AllIconCount; i++)
             {
-                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconByIndex(i) == ((int)EM_SlotsIconType.CrackerWild).ToString())
+                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconByIndex(i) == ((int)EM_SoltsIconInfo.icon_changeWild).ToString())
                 {
                     m_StartShootIcon = i;
                     CreatWildObj(m_StartShootIcon, ChangeIconAnim_pre, false);

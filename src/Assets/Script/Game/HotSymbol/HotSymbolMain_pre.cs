@@ -57,7 +57,7 @@ public class HotSymbolMain_pre : ViewBase
 		for (int i = 0; i < list.Count; i++)
 		{
             Vector3 pos = m_ControlMgr.m_DBMgr.m_RewardConfig.F_GetPosByIconIndex(list[i]);
-            if (m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel != EM_SlotMainNode.Four)
+            if (m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel != EM_SlotPanelType.FourToFive)
 			{
 				pos = new Vector3(pos.x, pos.y + 23, pos.z);
 			}
@@ -173,7 +173,7 @@ public class HotSymbolMain_pre : ViewBase
 
     private void PlayDiamondStartEff()
     {
-        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != EM_SwitchManage.Off)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != (int)EM_SwitchManage.Off)
         {
             m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_Audio, false);
         }

@@ -143,7 +143,7 @@ public class IconWildMain_pre : ViewBase
 
     private void PlayIconSound()
     {
-        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != EM_SwitchManage.Off)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != (int)EM_SwitchManage.Off)
         {
             m_IconSource = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_IconAudio, false);
         }
@@ -167,7 +167,7 @@ public class IconWildMain_pre : ViewBase
 
     private void PlayWildStartEff()
     {
-        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != EM_SwitchManage.Off)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != (int)EM_SwitchManage.Off)
         {
             if (m_WildSource != null && m_WildSource.isPlaying == true)
             {

@@ -49,7 +49,7 @@ public class PlayGameClickBox_pre : ViewBase
 
     Transform m_ParentTrans;
 
-    EM_GameBox m_boxType = EM_GameBox.FLAG;
+    EM_GameBox m_boxType = EM_GameBox.AnimBox;
     Hashtable m_boxInfo;
 
     // 飞行目标坐标
@@ -85,7 +85,7 @@ public class PlayGameClickBox_pre : ViewBase
     {
         switch (this.m_boxType)
         {
-            case EM_GameBox.FLAG:
+            case EM_GameBox.AnimBox:
                 {
                     string[] boxList = m_boxInfo["waitAnim"].ToString().Split(',');
                     string[] boxSize = m_boxInfo["waitAnimZoom"].ToString().Split(',');

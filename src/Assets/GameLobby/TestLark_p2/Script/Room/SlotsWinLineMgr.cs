@@ -673,7 +673,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
 		GameObject g = null;
 		for (int i = 0; i < v_UseWildResult.Count; i++)
 		{
-			if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.FiveThree)
+			if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.ThreeToFive)
 			{
 				g = (GameObject)UnityEngine.Object.Instantiate(PropWildAnimPre5_3);
 			}
@@ -713,7 +713,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
 	private void CreateEveryBox(int index)
 	{
 		GameObject gameObject;
-		if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.FiveThree)
+		if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.ThreeToFive)
 		{
 			if (BoxEffList.Length > ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType && BoxEffList[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType] != null)
 			{
@@ -2052,16 +2052,16 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
 		}
 		switch (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.GameType)
 		{
-		case EM_MiniGameType.SameDouble:
+		case EM_MiniGameType.SelectSame:
 			ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("SameDouble");
 			break;
-		case EM_MiniGameType.Redouble:
+		case EM_MiniGameType.Selectlimit:
 			ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Redouble");
 			break;
-		case EM_MiniGameType.PicksDouble:
+		case EM_MiniGameType.SelectPickNum:
 			ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("PicksDouble");
 			break;
-		case EM_MiniGameType.PicksMutli:
+		case EM_MiniGameType.SelectMutli:
 			ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("PicksMutli");
 			break;
 		default:

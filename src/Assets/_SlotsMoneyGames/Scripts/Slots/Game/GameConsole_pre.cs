@@ -2220,7 +2220,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 
     private void StartSpin()
     {
-        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.FiveThree)       //spin动画开始播放
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.ThreeToFive)       //spin动画开始播放
         {
             Slots_5_3Pre.StartSpin();
         }

@@ -79,9 +79,9 @@ public class CollectIconJackPotBonus_pre : ViewBase, AlertHandler, EventHandler
     void initSoundEff()
     {
         string _task_name = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;  
-        if (this.m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(_task_name, "JackPotSelect") != null) //是否有资源包
+        if (m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(_task_name, "JackPotSelect") != null) //是否有资源包
         {
-            this.m_Audio = this.m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(_task_name, "JackPotSelect");
+            this.m_Audio = m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(_task_name, "JackPotSelect");
         }
         else
         {
@@ -91,14 +91,14 @@ public class CollectIconJackPotBonus_pre : ViewBase, AlertHandler, EventHandler
 
     void PlayDiamondStartEff()
     {
-        if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
         {
-            m_Source = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_Audio, false);
+            m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_Audio, false);
         }
     }
     void StopDiamondStartEff()
     {
-        if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
         {
             if (m_Source.isPlaying == true)
             {

@@ -29,7 +29,7 @@ public class ContactUs_pre : ViewBase, AlertHandler, EventHandler
     void OnClickEmail()
     {
         m_ControlMgr.m_PhoneHelper.F_SendEmail();
-        this.m_ControlMgr.m_PhoneHelper.GetEventTrack("click_help", "CLICK", "UI", 1);
+        m_ControlMgr.m_PhoneHelper.GetEventTrack("click_help", "CLICK", "UI", 1);
     }
 
     void OnClickClose()

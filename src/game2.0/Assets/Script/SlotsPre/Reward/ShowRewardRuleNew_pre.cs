@@ -221,7 +221,7 @@ public class ShowRewardRuleNew_pre : ViewBase {
 			{
 				m_IsPlayedSpinBOonusAudio = true;
 
-				if(m_SpecIcon == (int)EM_SoltsIconInfo.icon_spinbonus){
+				if(m_SpecIcon == (int)EM_SoltsIconInfo.icon_SpinBonus){
 					transform.parent.parent.SendMessage("PlayBonusSound");//开始奖励声音
 
 					for (int i =0; i < m_BoxList.Count; i++){

@@ -7,7 +7,7 @@ public partial class SlotsMachineDB : DataBase {
 
     private void initAllRow() {
         switch (m_SlotPanel) {
-            case EM_SlotPanelType.FiveThreeFive:
+            case EM_SlotPanelType.ThreeToFive:
                 m_RowCount = 5;
                 m_IconInRowCount = 3;
                 m_AllIconCount = 15;
@@ -21,7 +21,7 @@ public partial class SlotsMachineDB : DataBase {
                 m_IconEachRow.Add(3);
                 break;
 
-            case EM_SlotPanelType.FiveFourFive:
+            case EM_SlotPanelType.FourToFive:
                 m_RowCount = 5;
                 m_IconInRowCount = 4;
                 m_AllIconCount = 20;
@@ -35,7 +35,7 @@ public partial class SlotsMachineDB : DataBase {
                 m_IconEachRow.Add(4);
                 break;
 
-            case EM_SlotPanelType.FiveFiveFive:
+            case EM_SlotPanelType.FiveToFive:
                 m_RowCount = 5;
                 m_IconInRowCount = 5;
                 m_AllIconCount = 25;
@@ -49,7 +49,7 @@ public partial class SlotsMachineDB : DataBase {
                 m_IconEachRow.Add(5);
                 break;
 
-            case EM_SlotPanelType.ThreeThreeThree:
+            case EM_SlotPanelType.ThreeFourFiveFourThree:
                 m_RowCount = 5;
                 m_IconInRowCount = 5;
                 m_AllIconCount = 19;
@@ -63,7 +63,7 @@ public partial class SlotsMachineDB : DataBase {
                 m_IconEachRow.Add(3);
 
                 break;
-            case EM_SlotPanelType.Long5X3:
+            case EM_SlotPanelType.ThreeThreeThree:
                 m_RowCount = 5;
                 m_IconInRowCount = 3;
                 m_AllIconCount = 15;
@@ -1055,11 +1055,11 @@ public partial class SlotsMachineDB : DataBase {
 
         if (m_IfUseWild) {
             m_IfUseWild = false;
-            arg_table.Add("prop", ((int)EM_Item.Wild).ToString());
+            arg_table.Add("prop", ((int)EM_PropType.PropWild).ToString());
         }
         else if (m_IfUseCoin) {
             m_IfUseCoin = false;
-            arg_table.Add("prop", ((int)EM_Item.Coin).ToString());
+            arg_table.Add("prop", ((int)EM_PropType.PropDoubleCoin).ToString());
 
         }
 

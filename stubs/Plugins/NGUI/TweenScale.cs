@@ -1,0 +1,14 @@
+// Stands in for NGUI 2.x (TweenScale): tweens its object's local scale from `from` to `to` (see UITweener).
+using UnityEngine;
+
+[AddComponentMenu("NGUI/Tween/Scale")]
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        transform.localScale = from * (1f - factor) + to * factor;
+    }
+}
