@@ -13,6 +13,12 @@ namespace Player
             { "Scence", "Scence.txt" },
             { "test", "test.txt" },
             { "Game", "Game.txt" },
+            { "MiniGame", "MiniGame.txt" },
+            { "Redouble", "Redouble.txt" },
+            { "SameDouble", "SameDouble.txt" },
+            { "PicksMutli", "PicksMutli.txt" },
+            { "PicksDouble", "PicksDouble.txt" },
+            { "Quit", "Quit.txt" },
         };
     }
 }

@@ -167,7 +167,7 @@ namespace UnityEngine
                     if (body.StartsWith("["))
                     {
                         GameObject owner = stack[depth - 1];
-                        string[] parts = body.Trim('[', ']').Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] parts = body.Replace("[", "").Replace("]", " ").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                         Type type = FindType(parts[0]);
                         if (type == null) throw new Exception("no type " + parts[0]);
                         current = type == typeof(Transform) ? owner.transform : owner.GetComponent(type) != null && type.Assembly == typeof(Object).Assembly ? owner.GetComponent(type) : owner.AddComponent(type);
@@ -219,10 +219,14 @@ namespace UnityEngine
             return roots;
         }
 
+        // As Unity finds a script's class among the compiled scripts: the assemblies beside the program, loaded once.
         internal static Type FindType(string name)
         {
             Type found;
             if (s_Types.TryGetValue(name, out found)) return found;
+            if (s_Types.Count == 0)
+                foreach (string dll in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                    try { Assembly.LoadFrom(dll); } catch (BadImageFormatException) { }
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;
