@@ -325,7 +325,7 @@ namespace UnityEngine
             {
                 string level = s_PendingLevel;
                 s_PendingLevel = null;
-                LoadScene(level);
+                LoadScene(level, true);
             }
         }
 
@@ -347,7 +347,9 @@ namespace UnityEngine
             if (op == s_PendingAsync) { s_PendingAsync = null; s_PendingLevel = op.m_Level; }
         }
 
-        public static void LoadScene(string name)
+        // The first scene, as Unity starts it; a later one (Application.LoadLevel) also sends OnLevelWasLoaded.
+        public static void LoadScene(string name) { LoadScene(name, false); }
+        static void LoadScene(string name, bool levelWasLoaded)
         {
             Action build;
             if (!Scenes.TryGetValue(name, out build))
@@ -360,6 +362,7 @@ namespace UnityEngine
             Build<int>(() => { build(); return 0; });
             foreach (GameObject go in s_Objects.Except(before).Where(g => g.transform.parent == null).ToList()) Activate(go);
             LoadedLevelName = name;
+            if (!levelWasLoaded) return;
             int index = Scenes.Keys.ToList().IndexOf(name);
             foreach (MonoBehaviour b in s_Behaviours.ToList())
                 if (!b.m_Destroyed && b.gameObject.activeInHierarchy) Messages.Call(b, "OnLevelWasLoaded", index, false);
