@@ -52,7 +52,7 @@ namespace UnityEngine
 
         internal static Object Blank(Type type, string name)
         {
-            Object o = type == typeof(Texture) ? new Texture2D(0, 0) : (Object)Activator.CreateInstance(type, true);
+            Object o = typeof(Texture).IsAssignableFrom(type) ? new Texture2D(0, 0) : (Object)Activator.CreateInstance(type, true);
             o.name = name;
             return o;
         }
