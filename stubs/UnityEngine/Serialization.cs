@@ -382,9 +382,7 @@ namespace UnityEngine
                 Type concrete = t.IsAbstract ? t.Assembly.GetTypes().Where(x => t.IsAssignableFrom(x) && !x.IsAbstract).OrderBy(x => x.Name).First() : t;
                 return child.AddComponent(concrete);
             }
-            Object blank = (Object)Activator.CreateInstance(t, true);
-            blank.name = name;
-            return blank;
+            return Assets.Blank(t, name);
         }
     }
 }
