@@ -633,6 +633,9 @@ public partial class SlotsMachineDB : DataBase
 				m_IsNewFreeSpin = true;
 				m_IsNewFreeSpin2 = true;
 				string[] sels = node.Attributes["selfree"].Value.Split(new char[]{','});
+				m_NowMission.m_SellectFreeSpinIndexOne.Clear();
+				m_NowMission.m_SellectFreeSpinBonusOne.Clear();
+				m_NowMission.m_SellectFreeSpinNumOne.Clear();
 				for (int i = 0; i < sels.Length; i ++)
 				{
 					string[] tempSels = sels[i].Split(new char[]{'_'});

@@ -1023,7 +1023,7 @@ public class GameConsole_pre : ViewBase, EventHandler
             case EM_GAMEEVENT.PlayTableInfo://收到牌桌信息
                 break;
             case EM_GAMEEVENT.FreeSpinShowSpin:       //是否显示free模式的spin       
-                if (Parameter1 == " true")
+                if (Parameter1 == "true")
                 {
                     SpinBox.enabled = true;
                     SpinBox2.enabled = true;
