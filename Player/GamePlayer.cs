@@ -98,6 +98,14 @@ namespace Player
             {
                 Collider c = target.GetComponent<Collider>();
                 if (c != null && !c.enabled) return "tap " + name + ": its collider is off, the tap does nothing\n";
+                GameObject front = InFront(target);
+                if (front != null)
+                {
+                    front.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                    front.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                    front.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                    return "tap " + name + ": " + Engine.PathOf(front) + " lies over it and takes the tap\n";
+                }
                 target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
                 target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
                 target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -108,6 +116,23 @@ namespace Player
             GameObject pressed = button == null ? holder : Active().LastOrDefault(g => g.name == button) ?? new GameObject(button);
             holder.SendMessage(name, pressed, SendMessageOptions.DontRequireReceiver);
             return "";
+        }
+
+        // As NGUI's UICamera gives a tap to the nearest collider under the touch: an active collider in front of the
+        // target (a smaller world z) whose box covers the target's place takes the tap (a popup's lock over its buttons).
+        static GameObject InFront(GameObject target)
+        {
+            Vector3 p = target.transform.position;
+            GameObject found = null;
+            float z = p.z;
+            foreach (GameObject g in Active())
+            {
+                BoxCollider b = g.GetComponent<BoxCollider>();
+                if (b == null || !b.enabled || g == target) continue;
+                Vector3 c = g.transform.position, s = Vector3.Scale(g.transform.lossyScale, b.size);
+                if (c.z < z && Math.Abs(p.x - c.x) <= Math.Abs(s.x) / 2 && Math.Abs(p.y - c.y) <= Math.Abs(s.y) / 2) { found = g; z = c.z; }
+            }
+            return found;
         }
 
         static bool Holds(MonoBehaviour b, string method)
