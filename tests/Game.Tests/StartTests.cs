@@ -29,7 +29,7 @@ namespace Game.Tests
         // WebHelper, through the game's own spin: the action and its fields reach the server, the reply reaches
         // SlotsMachineDB.RandResult_CallBack.
         [Fact]
-        public void ASpinPostReachesTheServerAndItsReplyTheSlotsDB()
+        public async Task ASpinPostReachesTheServerAndItsReplyTheSlotsDB()
         {
             using (GameRun run = new GameRun())
             using (HttpListener listener = new HttpListener())
@@ -58,7 +58,7 @@ namespace Game.Tests
                 slots.F_RandFromServer();
                 run.Do("wait 0.1");
 
-                Assert.True(serve.Wait(5000));
+                Assert.Same(serve, await Task.WhenAny(serve, Task.Delay(5000)));
                 Assert.StartsWith("/slot/spin?", posts[0]);
                 Assert.Contains("sid=1001", posts[0]);
                 Assert.Matches("(^|[?&])bet=", posts[0]);
