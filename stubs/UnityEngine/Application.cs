@@ -17,7 +17,6 @@ namespace UnityEngine
         public static string streamingAssetsPath { get { return Path.Combine(Engine.AssetsFolder, "StreamingAssets"); } }
         public static int targetFrameRate { get; set; }
         public static string loadedLevelName { get { return Engine.LoadedLevelName; } }
-        public static int loadedLevel { get { return Engine.LoadedLevel; } }
 
         // Loads at the end of this frame.
         public static void LoadLevel(string name) { Engine.RequestLevel(name); }

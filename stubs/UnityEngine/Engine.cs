@@ -15,13 +15,13 @@ namespace UnityEngine
 
         // The scene table: each scene that the code loads by name, built by the start program.
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-        public static string DataFolder { get; private set; }
-        public static string AssetsFolder { get; private set; }
-        public static int FrameCount { get; private set; }
-        public static float Now { get; private set; }
+        internal static string DataFolder { get; private set; }
+        internal static string AssetsFolder { get; private set; }
+        internal static int FrameCount { get; private set; }
+        internal static float Now { get; private set; }
         public static int ExceptionCount { get; private set; }
         public static bool QuitRequested { get; set; }
-        public static Action<string> Log = line => Console.Error.WriteLine(line);
+        internal static Action<string> Log = line => Console.Error.WriteLine(line);
 
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -90,7 +90,7 @@ namespace UnityEngine
         internal static void Register(GameObject go) { s_Objects.Add(go); }
 
         // Objects built from a scene or a prefab wake only when the whole tree is built and wired.
-        public static T Build<T>(Func<T> build)
+        internal static T Build<T>(Func<T> build)
         {
             s_Building++;
             try { return build(); }
@@ -104,7 +104,7 @@ namespace UnityEngine
             return roots;
         }
 
-        public static void Activate(GameObject root)
+        internal static void Activate(GameObject root)
         {
             if (s_Building > 0) return;
             foreach (GameObject go in Tree(root, true).ToList()) Wake(go);
@@ -367,7 +367,6 @@ namespace UnityEngine
             foreach (MonoBehaviour b in s_Behaviours.ToList())
                 if (!b.m_Destroyed && b.gameObject.activeInHierarchy) Messages.Call(b, "OnLevelWasLoaded", index, false);
         }
-        internal static int LoadedLevel { get { return Scenes.Keys.ToList().IndexOf(LoadedLevelName); } }
     }
 
     public class YieldInstruction { }
