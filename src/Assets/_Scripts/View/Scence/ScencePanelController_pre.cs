@@ -1,6 +1,7 @@
 using UnityEngine;
 
 //大厅关卡面板控制：关卡分组的翻页(MissionGroup_pre的上下按钮)和比赛信息检查
+//也挂在牌桌的Pages上：牌桌页的翻页(PlayTableSon_pre的左右按钮)
 public class ScencePanelController_pre : ViewBase, EventHandler
 {
 	int m_NowIndex = 0;
@@ -19,6 +20,12 @@ public class ScencePanelController_pre : ViewBase, EventHandler
 			//SelScenceMgr显示的分组序号
 			m_NowIndex = int.Parse(Parameter1);
 		}
+	}
+
+	//牌桌每次打开时(PlayTablePanel_pre显示Pages)从第0组开始
+	void OnEnable()
+	{
+		m_NowIndex = 0;
 	}
 
 	//比赛关卡：获取比赛通知
@@ -41,7 +48,8 @@ public class ScencePanelController_pre : ViewBase, EventHandler
 
 	void MoveGroup(string direction, int step)
 	{
-		int GroupNum = Mathf.CeilToInt(m_ControlMgr.m_DBMgr.m_MissionDB.V_MissionNum / m_GroupShowMisssionNum);
+		//分组数：挂载物体下的分组(大厅的关卡组，牌桌的页)
+		int GroupNum = transform.childCount;
 		if (GroupNum <= 1)
 		{
 			return;

@@ -1021,6 +1021,7 @@ public class GameConsole_pre : ViewBase, EventHandler
                 }
                 break;
             case EM_GAMEEVENT.PlayTableInfo://收到牌桌信息
+                ChangeBtnStateAfterPlayTable(Parameter1 == "true");
                 break;
             case EM_GAMEEVENT.FreeSpinShowSpin:       //是否显示free模式的spin       
                 if (Parameter1 == " true")
