@@ -2,7 +2,7 @@
 // of a draggable panel (found among its parents) and centers the panel's view on one item by springing the panel
 // (SpringPanel). On enable it centers on the item closest to the view's center, as NGUI does; F_SetShowGroupIndex, the
 // game's own addition, centers on the item of that group number (named "..._<index>", as the game names its groups;
-// else the index-th child), at once when asked, else with the spring.
+// else the index-th child), at once when asked, else with the spring. centeredObject is the item last centered on.
 using UnityEngine;
 
 [AddComponentMenu("NGUI/Interaction/Center On Child")]
@@ -12,6 +12,9 @@ public class UICenterOnChild : MonoBehaviour
     public SpringPanel.OnFinished onFinished;
 
     UIDraggablePanel mDrag;
+    GameObject mCenteredObject;
+
+    public GameObject centeredObject { get { return mCenteredObject; } }
 
     void OnEnable() { Recenter(); }
 
@@ -83,6 +86,7 @@ public class UICenterOnChild : MonoBehaviour
 
     void CenterOn(Transform item, bool immediately)
     {
+        mCenteredObject = item.gameObject;
         Transform dt = mDrag.transform;
         Vector3 offset = dt.InverseTransformPoint(item.position) - dt.InverseTransformPoint(ViewCenter());
         if (mDrag.scale.x == 0f) offset.x = 0f;

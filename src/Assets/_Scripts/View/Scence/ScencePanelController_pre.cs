@@ -46,10 +46,18 @@ public class ScencePanelController_pre : ViewBase, EventHandler
 		{
 			return;
 		}
+		UICenterOnChild T_SprPanel = GetComponent<UICenterOnChild>();
+		//当前居中的组("MissionGroup_<序号>"):回到大厅时SelScenceMgr的ScenceSelect可能早于本脚本的注册
+		if (T_SprPanel != null && T_SprPanel.centeredObject != null)
+		{
+			string name = T_SprPanel.centeredObject.name;
+			m_NowIndex = int.Parse(name.Substring(name.LastIndexOf('_') + 1));
+		}
 		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ScenceTouchStop, null, null);
 		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.MissionGroupMove, direction, m_NowIndex.ToString());
 		m_NowIndex = (m_NowIndex + step + GroupNum) % GroupNum;
-		UICenterOnChild T_SprPanel = GetComponent<UICenterOnChild>();
+		//翻页点(ScenceSelectBGMgr)跟随当前组
+		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ScenceSelect, m_NowIndex.ToString(), null);
 		if (T_SprPanel != null)
 		{
 			T_SprPanel.F_SetShowGroupIndex(m_NowIndex, false);
