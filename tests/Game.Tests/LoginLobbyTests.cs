@@ -34,7 +34,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun())
             {
-                string screen = run.Do("wait 16", "screen");
+                string screen = run.Do("wait 10", "screen");
 
                 Assert.Equal("Scence", Application.loadedLevelName);
                 Assert.Matches(@"loading2 [^\n]*\bid=0\b", run.ServerLog.ToString());
@@ -45,9 +45,6 @@ namespace Game.Tests
                 Assert.Equal(EM_AccoutStyle.Guest, GameRun.Control.m_DBMgr.m_SettingDB.V_FBState);
                 Assert.Equal("http://" + run.Player.ServerAddress + "/slot/", GameRun.Control.m_WebHelper.V_WebUrl);
                 Assert.Contains("label  Camera/LvExpShow/LvNum: 1", screen);
-                // the new player's tutorial: its own coins first, then the welcome gift of root/gift
-                Assert.Contains("label  Camera/TopBar/GoldNum: $2,000", screen);
-                Assert.Contains("label  Camera/NoviceTips/WelcomeAlert/InfoLab1: Welcome! Here are 5000 free coins", screen);
 
                 int before = run.ServerLog.ToString().Length;
                 run.Restart();
@@ -161,6 +158,29 @@ namespace Game.Tests
 
                 Assert.Equal("MissionGroup_3", Page);
                 Assert.Equal(-967f, GameRun.Find("MissionGroup_3").transform.localPosition.x);
+            }
+        }
+
+        // The new player's tutorial in the lobby: the welcome gift (root/gift) is added to the tutorial's coins, then
+        // the hand points at the first machine, the built-in tutorial machine, which enters without a download.
+        [Fact]
+        public void TheNewPlayersTutorialGivesTheGiftAndPointsAtTheFirstMachine()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.Do("wait 16");
+                Assert.Null(GameRun.Find("Camera/MissionPanel/Groups/MissionGroup_0/Mission_0/Hand"));
+
+                string screen = run.Do("tap OnClickCollectCoins", "wait 12", "screen");
+
+                Assert.Contains("label  Camera/TopBar/GoldNum: $7,000", screen);
+                Assert.NotNull(GameRun.Find("Camera/MissionPanel/Groups/MissionGroup_0/Mission_0/Hand"));
+
+                run.Do("tap Mission_0", "wait 8");
+
+                Assert.DoesNotContain("/packs/", run.ServerLog.ToString());
+                Assert.Equal("Game", Application.loadedLevelName);
+                Assert.Equal("IcePrincess", GameRun.Control.m_DBMgr.m_slotsDB.V_NowMission.name);
             }
         }
 
