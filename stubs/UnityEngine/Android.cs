@@ -1,7 +1,8 @@
 // Stands in for Unity (UnityEngine): AndroidJavaClass / AndroidJavaObject. There is no Java here: each call goes to
 // a small device stand-in. The game's billing object (made with its callback object's name) answers every
 // purchase unpaid, a frame later, through the game's own purchase callback; the utility calls keep their one
-// state (the notification switch) or return a plain value; analytics and the rest do nothing.
+// state (the notification switch, in the data folder's gcm.txt, as the device keeps it between starts), log the
+// mail the device would open (as OpenURL logs its address) or return a plain value; analytics and the rest do nothing.
 using System;
 using System.Collections;
 
@@ -31,20 +32,21 @@ namespace UnityEngine
 
     public static class AndroidDevice
     {
-        static int s_GcmStatus = 1;
-
         // Purchases are unpaid; only a test's own call sets this, to see the game's verify path.
         public static bool PurchasesPaid { get; set; }
 
-        internal static void Reset() { s_GcmStatus = 1; PurchasesPaid = false; }
+        internal static void Reset() { PurchasesPaid = false; }
+
+        static string GcmFile { get { return System.IO.Path.Combine(Engine.DataFolder, "gcm.txt"); } }
 
         internal static object Call(AndroidJavaObject obj, string method, object[] args)
         {
             switch (method)
             {
                 case "getUUID": return "ffffffff-0000-0000-0000-000000000001";
-                case "getGcmOpenStatus": return s_GcmStatus;
-                case "setGcmOpenStatus": s_GcmStatus = Convert.ToInt32(args[0]); return null;
+                case "getGcmOpenStatus": return System.IO.File.Exists(GcmFile) ? int.Parse(System.IO.File.ReadAllText(GcmFile)) : 1;
+                case "setGcmOpenStatus": System.IO.File.WriteAllText(GcmFile, Convert.ToInt32(args[0]).ToString()); return null;
+                case "SendEmail": Engine.Log("[SendEmail] " + args[0] + " " + args[2]); return null;
                 case "exit": Application.Quit(); return null;
                 case "purchase":
                     if (obj.m_Args.Length > 1) AnswerPurchase((string)obj.m_Args[1], Convert.ToString(args[0]));
