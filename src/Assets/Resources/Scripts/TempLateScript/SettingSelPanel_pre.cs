@@ -62,6 +62,13 @@ public class SettingSelPanel_pre : ViewBase
 
             str = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetNewByIndex(0).NewsTime.Split(new char[] { '_' });
 
+            //新闻没有时间(0_0_0_0_0_0)时不算新
+            if (str[0] == "0")
+            {
+                IsNewInBox.enabled = false;
+                return;
+            }
+
             timeList.Clear();
 
             foreach (string tempStr in str)
