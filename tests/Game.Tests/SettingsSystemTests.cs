@@ -297,5 +297,102 @@ namespace Game.Tests
                 Assert.Equal(0, Engine.ExceptionCount);
             }
         }
+
+        // The movie popup, as the code has it: its Start closes it first (the caller hears forgo at once, the 3x3
+        // block's spin goes on), so the movie itself never runs.
+        [Fact]
+        public void TheMoviePopupClosesAtOnceAndHandsBackToItsCaller()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.Do("wait 8");
+                GameRun.Control.m_DBMgr.m_slotsDB.F_InitSlots(GameRun.Control.m_DBMgr.m_MissionDB.F_GetChapterInfoByName("IcePrincess"));
+                Caller caller = new GameObject("Caller").AddComponent<Caller>();
+                GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PlayGameMovie, "", caller.gameObject, "OnClosed");
+
+                run.Do("wait 0.1");
+                Assert.Equal(new[] { EM_AlertRetVal.forgo }, caller.Closed);
+                Assert.Null(GameRun.Find("PlayGameMovie(Clone)"));
+                Assert.False(GameRun.Control.m_AlertMgr.F_IsHasAlert());
+                run.Do("wait 4");
+                Assert.Single(caller.Closed);
+                Assert.Equal(0, Engine.ExceptionCount);
+            }
+        }
+
+        // The settings' Facebook button: a guest connects (the check runs again with the Facebook account, which the
+        // save file keeps); a Facebook player switches: the account is dropped, logged out and asked again.
+        [Fact]
+        public void TheSettingsFacebookButtonConnectsAndSwitchesTheAccount()
+        {
+            using (Log log = new Log())
+            using (GameRun run = new GameRun())
+            {
+                run.Do("wait 8", "tap OnClickSetting", "wait 1", "tap OnClickSetting", "wait 1");
+                Assert.Contains("sprite Camera/alertCamera/SettingGame(Clone)/FBAccountBG: SetFb", run.Screen());
+
+                run.Do("tap OnClickFB", "wait 10");
+                Assert.Matches(@"loading2 .*accType=1", run.ServerLog.ToString());
+                Assert.Equal("Scence", Application.loadedLevelName);
+                string[] fields = SaveFields(run);
+                Assert.Equal("1", fields[0]);
+                Assert.Equal("Test", fields[5]);
+                Assert.Equal("100000000000001", fields[6]);
+
+                string screen = run.Do("tap OnClickSetting", "wait 1", "tap OnClickSetting", "wait 1", "screen");
+                Assert.Contains("sprite Camera/alertCamera/SettingGame(Clone)/FBAccountBG: SetSwitch", screen);
+                Assert.Contains("label  Camera/alertCamera/SettingGame(Clone)/AccountStr: Test", screen);
+
+                int logins = log.Lines.Count(l => l.StartsWith("[FB] Login"));
+                run.Do("tap OnClickFB", "wait 0.1");
+                Assert.Contains(log.Lines, l => l.StartsWith("[FB] Logout"));
+                Assert.Equal(logins + 1, log.Lines.Count(l => l.StartsWith("[FB] Login")));
+                Assert.Equal(0, Engine.ExceptionCount);
+            }
+        }
+
+        // Rate the game, as a spin with a rating reward (root/rate@bonus) opens it: Ok opens the store, asks the server
+        // for the bonus after a second and shows it; Collect adds the coins and the popup closes itself. A player who has
+        // rated already only gets the store.
+        [Fact]
+        public void RatingTheGameOpensTheStoreAndCollectsTheServersBonusOnce()
+        {
+            using (Log log = new Log())
+            using (GameRun run = new GameRun())
+            {
+                run.Do("wait 8");
+                SettingDB setting = GameRun.Control.m_DBMgr.m_SettingDB;
+                LevelDB level = GameRun.Control.m_DBMgr.m_LvDB;
+                setting.V_RateCoins = 3000;
+                GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GoToRate);
+                string screen = run.Do("wait 0.5", "screen");
+                Assert.Contains("label  Camera/alertCamera/GoToRate(Clone)/MoneyLab: 3,000", screen);
+                Assert.Contains("label  Camera/alertCamera/GoToRate(Clone)/EndLab: Rate us and get 3,000 free coins!", screen);
+
+                long gold = level.V_GetNowPoint;
+                run.Do("tap OnClickOk", "wait 0.1");
+                Assert.Contains("[OpenURL] market://details?id=com.example.slots", log.Lines);
+                Assert.Equal("1", level.V_IfRate);
+                Assert.Equal("1", SaveFields(run)[24]);
+                Assert.DoesNotContain("getRateBonus", run.ServerLog.ToString());
+
+                run.Do("wait 1.5");
+                Assert.Contains("getRateBonus -> replies/getRateBonus.xml", run.ServerLog.ToString());
+                Assert.NotNull(GameRun.Find("Camera/alertCamera/GoToRate(Clone)/BonusObj"));
+                Assert.Equal("", SaveFields(run)[24]);
+
+                run.Do("tap OnClickCollect", "wait 1");
+                Assert.Equal(gold + 2000, level.V_GetNowPoint);
+                Assert.NotNull(GameRun.Find("GoToRate(Clone)"));
+                run.Do("wait 3");
+                Assert.Null(GameRun.Find("GoToRate(Clone)"));
+
+                GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GoToRate);
+                run.Do("wait 0.5", "tap OnClickOk", "wait 2");
+                Assert.Null(GameRun.Find("GoToRate(Clone)"));
+                Assert.Single(run.ServerLog.ToString().Split('\n'), l => l.StartsWith("getRateBonus"));
+                Assert.Equal(0, Engine.ExceptionCount);
+            }
+        }
     }
 }
