@@ -11,13 +11,14 @@ namespace Game.Tests
     // queue, the sounds.
     public class SettingsSystemTests
     {
-        // The lines the engine logs ([OpenURL], [SendEmail], [Quit], exceptions) while a test runs.
+        // The lines the engine logs to standard error ([OpenURL], [SendEmail], [Quit], [FB] ...) while a test runs.
         sealed class Log : IDisposable
         {
-            readonly Action<string> m_Old = Engine.Log;
-            public readonly List<string> Lines = new List<string>();
-            public Log() { Engine.Log = line => { Lines.Add(line); m_Old(line); }; }
-            public void Dispose() { Engine.Log = m_Old; }
+            readonly TextWriter m_Old = Console.Error;
+            readonly StringWriter m_Text = new StringWriter();
+            public Log() { Console.SetError(m_Text); }
+            public List<string> Lines { get { return m_Text.ToString().Split('\n').Select(l => l.TrimEnd('\r')).ToList(); } }
+            public void Dispose() { Console.SetError(m_Old); }
         }
 
         // The looping sounds that play now (the scenes' music), by clip name.
