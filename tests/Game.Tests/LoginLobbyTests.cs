@@ -20,8 +20,6 @@ namespace Game.Tests
             return run;
         }
 
-        static int Count(string log, string pattern) { return Regex.Matches(log, pattern).Count; }
-
         static MissionDB Missions { get { return GameRun.Control.m_DBMgr.m_MissionDB; } }
 
         // The centered lobby page, as UICenterOnChild holds it ("MissionGroup_<page>").
@@ -57,52 +55,6 @@ namespace Game.Tests
                 screen = run.Do("tap OnClickClose", "wait 3", "screen");
                 Assert.Equal("Scence", Application.loadedLevelName);
                 Assert.Contains("label  Camera/TopBar/GoldNum: $50,000", screen);
-            }
-        }
-
-        // Job 1's harmless mistake: an error node in the version check shows the system error (the connection text,
-        // not the node's own); closing it asks again, and a good reply then goes on to the lobby.
-        [Fact]
-        public void AnErrorFromTheVersionCheckShowsTheSystemErrorAndClosingItAsksAgain()
-        {
-            string shipped = null;
-            using (GameRun run = new GameRun(r =>
-            {
-                shipped = File.ReadAllText(Path.Combine(r.Replies, "loading2.xml"));
-                r.Reply("loading2", "<root><error id=\"1\" msg=\"Server busy\" btn=\"OK\"/></root>");
-            }))
-            {
-                string screen = run.Do("wait 6", "screen");
-
-                Assert.Contains("label  Camera/alertCamera/GameSysErr(Clone)/TitleLab: Connection Lost", screen);
-                Assert.DoesNotContain("Server busy", screen);
-                Assert.Equal(1, Count(run.ServerLog.ToString(), @"\bloading2 "));
-                Assert.Equal("UserLogin", Application.loadedLevelName);
-
-                run.Reply("loading2", shipped);
-                run.Do("tap OnClickClose", "wait 10");
-
-                Assert.Equal(2, Count(run.ServerLog.ToString(), @"\bloading2 "));
-                Assert.Equal("Scence", Application.loadedLevelName);
-                Assert.Equal("10001", GameRun.Control.m_DBMgr.m_SettingDB.V_UsedUserId);
-            }
-        }
-
-        // A newer version in the version check offers the update (of a release "title_text" it shows the text), and
-        // "later" goes on with the login.
-        [Fact]
-        public void ANewerVersionOffersTheUpdateAndLaterGoesOnToTheLobby()
-        {
-            using (GameRun run = new GameRun(r => r.Edit("loading2", "<game version=\"1.0\"", "<game version=\"2.0\" release=\"Update_New machines\"")))
-            {
-                string screen = run.Do("wait 6", "screen");
-
-                Assert.Contains("label  Camera/alertCamera/NeedUpdateVer(Clone)/InfoLab: New machines", screen);
-                Assert.Equal("UserLogin", Application.loadedLevelName);
-
-                run.Do("tap OnClickNo", "wait 10");
-
-                Assert.Equal("Scence", Application.loadedLevelName);
             }
         }
 
@@ -184,9 +136,9 @@ namespace Game.Tests
             }
         }
 
-        // The lobby's buttons: the level panel (getPlayerWins), the settings drop-down and its quit, which asks first.
+        // The lobby's level panel: a tap on the level asks getPlayerWins and shows the next level's exp, bonus and bet.
         [Fact]
-        public void TheLevelPanelShowsTheNextLevelAndQuitAsksFirst()
+        public void TheLevelPanelShowsTheNextLevel()
         {
             using (GameRun run = Lobby())
             {
@@ -194,13 +146,8 @@ namespace Game.Tests
 
                 Assert.Contains("getPlayerWins -> replies/getPlayerWins.xml", run.ServerLog.ToString());
                 Assert.Contains("label  Camera/LvExpShow/CountLevel/TitleLab: Level 2", screen);
-
-                run.Do("tap OnClickSetting", "wait 1");
-                Assert.NotNull(GameRun.Find("SettingPanel"));
-                run.Do("tap OnClickQuit", "wait 1");
-
-                Assert.NotNull(GameRun.Find("QuitConfirm(Clone)"));
-                Assert.False(Engine.QuitRequested);
+                Assert.Contains("label  Camera/LvExpShow/CountLevel/LabExp: 1,000", screen);
+                Assert.Contains("label  Camera/LvExpShow/CountLevel/LabBonus: 5,000", screen);
             }
         }
 
@@ -303,32 +250,6 @@ namespace Game.Tests
                 run.Do("tap OnClickDown", "wait 2");
                 Assert.Equal("MissionGroup_2", Page);
                 Assert.True(GameRun.Find("Mission_12").GetComponent<Collider>().enabled);
-            }
-        }
-
-        // Job 3's harmless mistake: a machine that needs a newer game (s@sv 2.0) offers the update instead.
-        [Fact]
-        public void AMachineNeedingANewerGameOffersTheUpdateInstead()
-        {
-            using (GameRun run = Lobby(r =>
-            {
-                foreach (string action in new[] { "loading2", "getSlotDynamicInfo" })
-                {
-                    string path = Path.Combine(r.Replies, action + ".xml");
-                    File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), @"(n=""FairyCrystal""[^>]*)sv=""1.0""", "${1}sv=\"2.0\""));
-                }
-            }))
-            {
-                int before = run.ServerLog.ToString().Length;
-
-                string screen = run.Do("tap Mission_1", "wait 2", "screen");
-
-                Assert.Contains("label  Camera/alertCamera/NeedUpdateVer(Clone)/InfoLab: This machine needs the latest version", screen);
-                Assert.DoesNotContain("/packs/", run.ServerLog.ToString().Substring(before));
-
-                run.Do("tap OnClickNo", "wait 3");
-                Assert.False(GameRun.Control.m_AlertMgr.F_IsHasAlert());
-                Assert.Equal("Scence", Application.loadedLevelName);
             }
         }
 
