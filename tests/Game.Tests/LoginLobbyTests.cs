@@ -254,9 +254,9 @@ namespace Game.Tests
         }
 
         // The unlock popup after a level-up (getSlotLvlUp's openLevel): play, for a machine whose pack isn't there,
-        // goes to the lobby page that holds it.
+        // goes to the lobby page that holds it; once its pack is there, play enters the machine.
         [Fact]
-        public void TheUnlockPopupTakesAMachineWithoutItsPackToItsLobbyPage()
+        public void TheUnlockPopupPlaysTheMachineOrShowsItsLobbyPage()
         {
             using (GameRun run = Lobby())
             {
@@ -275,6 +275,17 @@ namespace Game.Tests
 
                 Assert.Equal("Scence", Application.loadedLevelName);
                 Assert.Equal("MissionGroup_1", Page);
+
+                using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+                    File.WriteAllBytes(Path.Combine(run.Data, "persistent", "ms", "ThreePanda.assetbundle"),
+                        http.GetByteArrayAsync("http://" + run.Player.ServerAddress + "/packs/ThreePanda.assetbundle").Result);
+                run.Do("tap Mission_8", "wait 1", "tap Mission_8", "wait 8");
+                GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.UnLockNewMissionNew, string.Empty, GameRun.Find("LinePanel"), "CloseOpenNewMission");
+                run.Do("wait 1", "tap OnClickToPlay", "wait 10");
+
+                Assert.Equal("Game", Application.loadedLevelName);
+                Assert.Equal("ThreePanda", GameRun.Control.m_DBMgr.m_slotsDB.V_NowMission.name);
+                Assert.Equal(EM_SlotPanelType.FourToFive, GameRun.Control.m_DBMgr.m_slotsDB.V_SlotPanel);
             }
         }
     }
