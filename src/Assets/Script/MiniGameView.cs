@@ -84,6 +84,10 @@ public class MiniGameView : ViewBase,EventHandler {
 
     }
 
+    void OnClickEnd() {
+        ResultInfoEnd();
+    }
+
     void GameEnd() {
         m_IfEndWait = true;
     }
