@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DestroyTime : MonoBehaviour {
+public class DestroyTime_pre : MonoBehaviour {
 
     public float DesTime = 2.0f;
 

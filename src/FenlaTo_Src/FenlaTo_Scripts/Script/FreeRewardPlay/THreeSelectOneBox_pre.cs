@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class threeSelectOneBox_pre : MonoBehaviour
+public class THreeSelectOneBox_pre : MonoBehaviour
 {
 
     /// <summary>

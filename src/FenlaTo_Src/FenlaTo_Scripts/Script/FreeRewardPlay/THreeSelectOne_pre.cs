@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class threeSelectOne_pre : ViewBase
+public class THreeSelectOne_pre : ViewBase
 {
 
     public GameObject SelectRoot;
