@@ -22,12 +22,6 @@ public class ScencePanelController_pre : ViewBase, EventHandler
 		}
 	}
 
-	//牌桌每次打开时(PlayTablePanel_pre显示Pages)从第0组开始
-	void OnEnable()
-	{
-		m_NowIndex = 0;
-	}
-
 	//比赛关卡：获取比赛通知
 	public void CheckTournament()
 	{
