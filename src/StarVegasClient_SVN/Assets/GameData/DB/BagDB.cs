@@ -25,7 +25,7 @@ public class BagDB : DataBase
         public string Btn2;
         public string Rate;
         public string Value;
-        public string BagBG;
+        public string BagBG = string.Empty;
 
     }
 
