@@ -46,7 +46,8 @@ public class FBHelper : ViewBase
         {
             if (FB.IsInitialized)
             {
-
+                OnInitComplete();
+                return;
             }
             else
             {
@@ -56,6 +57,7 @@ public class FBHelper : ViewBase
         catch {
 
         }
+        m_FBCount = 0;
         m_StartInit = true;
     }
 
@@ -392,6 +394,7 @@ public class FBHelper : ViewBase
     // ***********************************得到玩家好友
     public void FB_GetUserNickNameAndFriend(NetManager.RequestCallbackStringTable CompleteCallBack)
     {
+        m_FBCount = 0;
         m_StartNick = true;
         NickNameCompleteCallBack = CompleteCallBack;
         FB.API("me?fields=id,cover,name,first_name,last_name,age_range,link,gender,locale,picture,timezone,updated_time,verified,email", HttpMethod.GET, JustMe_Callback);
@@ -400,6 +403,7 @@ public class FBHelper : ViewBase
     public void FB_GetUserFriend()
     {
         Debug.LogError("FB_GetUserFriend");
+        m_FBCount = 0;
         m_StartFriend = true;
         FB.API("me?fields=invitable_friends", HttpMethod.GET, Invite_Callback);
     }
