@@ -29,7 +29,7 @@ public class OnlyEndRace_pre : ViewBase, AlertHandler, EventHandler
         }
     }
 
-    void UpDate()
+    void Update()
     {
         if (m_IfDestory)
         {
