@@ -216,6 +216,7 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
 	private void OnClickBaoXiang()
 	{
 		CollectMisFlags.SetActive(value: false);
+		m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.CollectMission, string.Empty, null, string.Empty, true);
 	}
 
 	private void ChangeBagNum()
