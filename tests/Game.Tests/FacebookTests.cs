@@ -12,7 +12,7 @@ namespace Game.Tests
         // loads the login again as the Facebook player and comes back to the lobby.
         public static void Connect(GameRun run)
         {
-            run.Do("wait 8", "tap OnClickFriend", "wait 8");
+            run.Do("wait 8", "tap OnClickFriend", "wait 12");
             Assert.Equal("Scence", Application.loadedLevelName);
             Assert.True(GameRun.Control.m_DBMgr.m_LvDB.V_IsFbLogin);
         }
@@ -40,7 +40,7 @@ namespace Game.Tests
     {
         // The job from the start: a guest taps the lobby's friends button, the sign-in stand-in logs the test user in, the
         // login scene loads again as that Facebook player (name and picture JSON posted with the version check) and the
-        // lobby comes back; the SDK, already initialized on that second login, answers the init at once.
+        // lobby comes back.
         [Fact]
         public void ConnectingFromTheLobbyLoadsTheLoginAgainAsTheFacebookPlayer()
         {

@@ -46,8 +46,7 @@ public class FBHelper : ViewBase
         {
             if (FB.IsInitialized)
             {
-                OnInitComplete();
-                return;
+
             }
             else
             {
