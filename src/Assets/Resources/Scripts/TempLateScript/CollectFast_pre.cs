@@ -132,7 +132,15 @@ public class CollectFast_pre : ViewBase, EventHandler
 
     void OnClick()
     {
-
+        if (SpeedUp.activeSelf)
+        {
+            m_ControlMgr.m_PhoneHelper.ClickAdType = "1";
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.MoneyNotEnoughAd, "1", gameObject, "EndVideo", true);
+        }
+        else if (TruboIsOn.activeSelf)
+        {
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.ActiveInfoBox, m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex((int)SettingDB.ActiveId.SpeedProduce), null, string.Empty, true);
+        }
     }
 
     void EndVideo()
