@@ -2172,10 +2172,22 @@ public class LevelDB: DataBase
 	//道具
 	public int F_GetmPropNum(int index)
 	{
+		if(m_propList.ContainsKey(index))
+		{
+			return m_propList[index];
+		}
 		return 0;
 	}
 	public void F_SetmPropNum(int index,int num)
 	{
+		if(m_propList.ContainsKey(index))
+		{
+			m_propList[index] += num;
+		}
+		else
+		{
+			m_propList.Add(index,num);
+		}
 	}	
 	public void PropsInfo_CallBack(string xml)
 	{
