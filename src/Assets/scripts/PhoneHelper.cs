@@ -924,6 +924,10 @@ public class PhoneHelper : ViewBase
 
     public void F_GetDailyTruetable()
     {
+        Hashtable pParam = new Hashtable();
+        pParam.Add("isnew", "1");
+        pParam.Add("stu", "0");
+        ViewBase.m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getPlayerDaily", pParam, GetDailyTruetable_CallBackFirst);
     }
     void GetDailyTruetable_CallBackFirst(string xml)
     {

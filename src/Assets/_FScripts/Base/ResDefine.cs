@@ -526,7 +526,8 @@ public enum EM_AlertStyle
     MoveBarWinStep = 80,
     OnceJackPotBonus = 81,
     CollectIconJackPotBonus = 82,
-    TwoScatterSelect =83
+    TwoScatterSelect =83,
+    DailyTurntable = 84
 }
 
 /// <summary>

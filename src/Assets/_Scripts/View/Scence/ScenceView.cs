@@ -484,7 +484,7 @@ public class ScenceView : ViewBase, EventHandler
 	
 		private void OnClickSign ()
 		{
-	
+			m_ControlMgr.m_AlertMgr.F_ShowAlert (EM_AlertStyle.DayBonusNew4, "0", null, string.Empty, true);
 		}
 	
 		public void OnClickSetting ()
@@ -724,6 +724,7 @@ public class ScenceView : ViewBase, EventHandler
 	
 		private void ShowPlayerDayBonusNew ()
 		{
+			m_ControlMgr.m_AlertMgr.F_ShowAlert (EM_AlertStyle.DailyTurntable, string.Empty, gameObject, "CloseDayBonus", true);
 		}
 		
 		public void CheckNeedShowOtherWin ()

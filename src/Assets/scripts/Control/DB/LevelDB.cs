@@ -1768,6 +1768,10 @@ public class LevelDB: DataBase
 	//每日转盘
 	public void F_GetDailyTruetable()
 	{
+		Hashtable pParam = new Hashtable();
+		pParam.Add("isnew", "1");
+		pParam.Add("stu", "1");
+		m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getPlayerDaily", pParam, new NetManager.RequestCallbackStringTable(GetDailyTruetable_CallBackFirst));
 	}
 	private void GetDailyTruetable_CallBackFirst(string xml)
 	{
