@@ -1,6 +1,7 @@
 // Stands in for Unity (UnityEngine): WWW and WWWForm over real HTTP (System.Net.Http) for http URLs, and local
 // files for file:// or plain paths (a folder is read as the zip of its files, the form of a res pack here). An HTTP
-// request is done from the frame after it started: the engine waits for it there, so a run is repeatable.
+// request is done from the second frame after it started (a round trip takes more than a frame, so a popup opened
+// with the request has started when the reply comes): the engine waits for it there, so a run is repeatable.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,10 +70,10 @@ namespace UnityEngine
             m_Done = true;
         }
 
-        // At the start of each frame, the requests started before it are waited for.
+        // At the start of each frame, the requests started two frames before it or earlier are waited for.
         internal static void CompletePending()
         {
-            foreach (WWW w in Engine.s_Requests.Where(w => w.m_StartFrame < Engine.FrameCount).ToList())
+            foreach (WWW w in Engine.s_Requests.Where(w => w.m_StartFrame < Engine.FrameCount - 1).ToList())
             {
                 Engine.s_Requests.Remove(w);
                 w.Complete();
