@@ -123,5 +123,132 @@ namespace Game.Tests
                 Assert.Equal(60000, LvDB.V_GetNowPoint);
             }
         }
+
+        // The prop shop (the top bar's diamonds) sells wilds for diamonds: getDiamPurchase's count is added to the props,
+        // which the machine's prop panel then shows; a purchase the server refuses (no result) gives the diamonds back.
+        [Fact]
+        public void PropsBoughtWithDiamondsShowInTheMachine()
+        {
+            using (GameRun run = new GameRun(PastTheTutorial))
+            {
+                run.Do("wait 6");
+                LvDB.F_SetPlayerDiam(100); // diamonds bought before
+                string screen = run.Do("tap OnClickBuyDiam", "wait 1", "screen");
+                Assert.Contains("ShopNew(Clone)/WildPrice2: 18", screen);
+
+                run.Do("tap OnClickBuyWild3", "wait 1");
+                Assert.Matches("(?m)^getDiamPurchase (?=.*prop=1001)(?=.*item=3)", run.ServerLog.ToString());
+                Assert.Equal(40, LvDB.V_GetNowDaim);
+                Assert.Equal(5, LvDB.F_GetmPropNum(1001));
+
+                run.Reply("getDiamPurchase", "<root></root>");
+                run.Do("tap OnClickBuyDouble1", "wait 1");
+                Assert.Equal(40, LvDB.V_GetNowDaim);
+                Assert.Equal(0, LvDB.F_GetmPropNum(1002));
+
+                run.Do("tap OnClickClose", "wait 1", "tap Mission_0", "wait 12");
+                Assert.NotNull(GameRun.Find("Camera/PropPanel"));
+                Assert.Contains("label  Camera/PropPanel/WildLab: 5", run.Screen());
+            }
+        }
+
+        // The piggy bank (the top bar's pig) shows getPiggyInfo; unpaid, getPiggyPay gets the failed status and nothing
+        // is added; paid, the verified gold is added when the broken pig's panel has played.
+        [Fact]
+        public void ThePiggyBankIsBoughtOnlyWhenPaid()
+        {
+            using (GameRun run = new GameRun(PastTheTutorial))
+            {
+                run.Do("wait 6");
+                long before = LvDB.V_GetNowPoint;
+                string screen = run.Do("tap OnClickPig", "wait 1", "screen");
+                Assert.Contains("PigCoins(Clone)/PigCoins: 250,000", screen);
+
+                run.Do("tap OnClickBuy", "wait 1");
+                Assert.Matches("(?m)^getPiggyPay (?=.*status=1)(?=.*pid=piggy_bank_1)", run.ServerLog.ToString());
+                Assert.Equal(before, LvDB.V_GetNowPoint);
+                Assert.False(Settings.IfLastPurchase());
+
+                run.Do("tap OnClickClose", "wait 1", "tap OnClickPig", "wait 1");
+                AndroidDevice.PurchasesPaid = true;
+                run.Do("tap OnClickBuy", "wait 1");
+                Assert.Matches("(?m)^getPiggyPay (?=.*status=0)(?=.*desc=PIGY)", run.ServerLog.ToString());
+                Assert.NotNull(GameRun.Find("Camera/alertCamera/PigCoins(Clone)/AfterBuy"));
+                Assert.False(Settings.IfLastPurchase());
+
+                run.Do("wait 12");
+                Assert.Equal(300000, LvDB.V_GetNowPoint);
+            }
+        }
+
+        // The random offer that a timed-bonus claim names (ract) is fetched with rAct and shown once its three images are
+        // there; type 4 pays getRb's gold.
+        [Fact]
+        public void TheRandomOfferOfAClaimPaysItsCoins()
+        {
+            using (GameRun run = new GameRun(r =>
+            {
+                PastTheTutorial(r);
+                r.Edit("getSlotClaim", "</root>", "<ract type=\"4\"/></root>");
+                WithImages(r);
+            }))
+            {
+                run.Do("wait 6");
+                string screen = run.Do("tap CollectBox", "wait 2", "screen");
+                long before = LvDB.V_GetNowPoint;
+
+                Assert.Matches("(?m)^rAct (?=.*type=4)(?=.*from=1)", run.ServerLog.ToString());
+                Assert.Contains("RandomActiveInfoBox(Clone)/Coins: 3,000", screen);
+                Assert.NotNull(GameRun.Find("Camera/alertCamera/RandomActiveInfoBox(Clone)/RactObj"));
+
+                run.Do("tap OnClickGoto", "wait 10");
+                Assert.Matches("(?m)^getRb ", run.ServerLog.ToString());
+                Assert.Null(GameRun.Find("RandomActiveInfoBox(Clone)"));
+                Assert.Equal(before + 3000, LvDB.V_GetNowPoint);
+            }
+        }
+
+        // An activity's offer (the banner of getActivities' type 0, button type 1) sells its pid, unpaid; the first
+        // purchase offer (login firstPurchase) opens by itself in the lobby and sells its packs with desc FIRST.
+        [Fact]
+        public void TheActivityAndFirstPurchaseOffersSellTheirPacks()
+        {
+            using (GameRun run = new GameRun(r =>
+            {
+                r.Reply("loading2", Example("loading2-firstpurchase"));
+                PastTheTutorial(r);
+                r.Reply("getActivities", Example("getActivities-offers"));
+                WithImages(r);
+            }))
+            {
+                run.Do("wait 7");
+                Assert.Contains("ActiveInfoBox(Clone)/CloseTime: 01:00:00", run.Screen());
+                run.Do("tap OnClickGoto", "wait 1");
+                Assert.Matches("(?m)^getPayVerify (?=.*status=1)(?=.*pid=offer_pack_1)", run.ServerLog.ToString());
+                Assert.Null(GameRun.Find("ActiveInfoBox(Clone)"));
+
+                string screen = run.Do("wait 1", "screen");
+                Assert.Contains("FirstPurch(Clone)/CoinsList1: 300,000", screen);
+                AndroidDevice.PurchasesPaid = true;
+                run.Do("tap OnClickGoto2", "wait 1");
+                Assert.Matches("(?m)^getPayVerify (?=.*status=0)(?=.*desc=FIRST)(?=.*pid=first_pack_2)", run.ServerLog.ToString());
+                Assert.Null(GameRun.Find("FirstPurch(Clone)"));
+            }
+        }
+
+        // The shop's free coins: getMallFreeCoins' gold is added.
+        [Fact]
+        public void TheShopsFreeCoinsAreCollected()
+        {
+            using (GameRun run = new GameRun(PastTheTutorial))
+            {
+                run.Do("wait 6");
+                long before = LvDB.V_GetNowPoint;
+                run.Do("tap OnClickBuy", "wait 1", "tap OnClickCollect", "wait 1");
+
+                Assert.Matches("(?m)^getMallFreeCoins ", run.ServerLog.ToString());
+                Assert.Equal(before + 1000, LvDB.V_GetNowPoint);
+            }
+        }
     }
 }
