@@ -271,6 +271,38 @@ namespace Game.Tests
             }
         }
 
+        // The rate-us reward, as the end of a spin opens it (spin reply root/rate@bonus, login game@rate): OK opens the
+        // store and, for a player who hasn't rated, asks getRateBonus a second later; Collect adds its ad@bonus. A player
+        // who has rated (login isRate="1") only goes to the store.
+        [Fact]
+        public void RatingTheGamePaysTheRateBonusOnce()
+        {
+            using (GameRun run = new GameRun(PastTheTutorial))
+            {
+                run.Do("wait 6");
+                long before = LvDB.V_GetNowPoint;
+                GameRun.Control.m_DBMgr.m_SettingDB.V_RateCoins = 2000;
+                GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GoToRate, string.Empty);
+                string screen = run.Do("wait 1", "screen");
+                Assert.Contains("GoToRate(Clone)/MoneyLab: 2,000", screen);
+
+                run.Do("tap OnClickOk", "wait 2");
+                Assert.Matches("(?m)^getRateBonus ", run.ServerLog.ToString());
+                Assert.Equal("1", LvDB.V_IfRate);
+                Assert.NotNull(GameRun.Find("Camera/alertCamera/GoToRate(Clone)/BonusObj"));
+
+                run.Do("tap OnClickCollect", "wait 4");
+                Assert.Equal(before + 2000, LvDB.V_GetNowPoint);
+                Assert.Null(GameRun.Find("GoToRate(Clone)"));
+
+                GameRun.Control.m_DBMgr.m_SettingDB.V_RateCoins = 2000;
+                GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GoToRate, string.Empty);
+                run.Do("wait 1", "tap OnClickOk", "wait 2");
+                Assert.Single(Regex.Matches(run.ServerLog.ToString(), "(?m)^getRateBonus "));
+                Assert.Null(GameRun.Find("GoToRate(Clone)"));
+            }
+        }
+
         // The coins tracker in a machine lists getCoinsTracker's lines; a spin hides it.
         [Fact]
         public void TheCoinsTrackerListsWhereCoinsCameFrom()
