@@ -250,5 +250,36 @@ namespace Game.Tests
                 Assert.Equal(before + 1000, LvDB.V_GetNowPoint);
             }
         }
+
+        // A limited-time sale (an activity whose eventValues name type 3): its lobby icon shows once the activity's
+        // images are there and opens it; closing the shop opened by BUY offers it again, though it is not the first
+        // activity; its button buys the sale's pid with desc ACTI<eid>.
+        [Fact]
+        public void TheLimitedTimeSaleIsOfferedByItsIconAndOnLeavingTheShop()
+        {
+            using (GameRun run = new GameRun(r =>
+            {
+                PastTheTutorial(r);
+                r.Reply("getActivities", Example("getActivities-offers"));
+                WithImages(r);
+            }))
+            {
+                run.Do("wait 7", "tap OnClickClose", "wait 10");
+                Assert.True(GameRun.Find("Camera/CoolDownShopping").GetComponent<CoolDownShopping_pre>().CollBox.enabled);
+
+                string screen = run.Do("tap OnClickColl", "wait 1", "screen");
+                Assert.Contains("ActiveInfoBox(Clone)/TimeCoins: 200,000", screen);
+                Assert.Contains("ActiveInfoBox(Clone)/TimePrice: $ 4.99", screen);
+                run.Do("tap OnClickClose", "wait 1");
+                Assert.Null(GameRun.Find("ActiveInfoBox(Clone)"));
+
+                run.Do("tap OnClickBuy", "wait 1", "tap OnClickClose", "wait 1");
+                Assert.Contains("ActiveInfoBox(Clone)/TimeCoins: 200,000", run.Screen());
+
+                AndroidDevice.PurchasesPaid = true;
+                run.Do("tap OnClickGoto", "wait 1");
+                Assert.Matches("(?m)^getPayVerify (?=.*status=0)(?=.*desc=ACTI15)(?=.*pid=salepack1)", run.ServerLog.ToString());
+            }
+        }
     }
 }

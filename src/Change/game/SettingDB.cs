@@ -4140,10 +4140,6 @@ public class SettingDB : DataBase
             {
                 return true;
             }
-            else
-            {
-                return false;
-            }
         }
         return false;
     }
