@@ -1,6 +1,7 @@
 using UnityEngine;
 
 //大厅关卡面板控制：关卡分组的翻页(MissionGroup_pre的上下按钮)和比赛信息检查
+//也挂在牌桌的Pages上：牌桌页的翻页(PlayTableSon_pre的左右按钮)
 public class ScencePanelController_pre : ViewBase, EventHandler
 {
 	int m_NowIndex = 0;
@@ -41,15 +42,24 @@ public class ScencePanelController_pre : ViewBase, EventHandler
 
 	void MoveGroup(string direction, int step)
 	{
-		int GroupNum = Mathf.CeilToInt(m_ControlMgr.m_DBMgr.m_MissionDB.V_MissionNum / m_GroupShowMisssionNum);
+		//分组数：挂载物体下的分组(大厅的关卡组，牌桌的页)
+		int GroupNum = transform.childCount;
 		if (GroupNum <= 1)
 		{
 			return;
 		}
+		UICenterOnChild T_SprPanel = GetComponent<UICenterOnChild>();
+		//当前居中的组("MissionGroup_<序号>"):回到大厅时SelScenceMgr的ScenceSelect可能早于本脚本的注册
+		if (T_SprPanel != null && T_SprPanel.centeredObject != null)
+		{
+			string name = T_SprPanel.centeredObject.name;
+			m_NowIndex = int.Parse(name.Substring(name.LastIndexOf('_') + 1));
+		}
 		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ScenceTouchStop, null, null);
 		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.MissionGroupMove, direction, m_NowIndex.ToString());
 		m_NowIndex = (m_NowIndex + step + GroupNum) % GroupNum;
-		UICenterOnChild T_SprPanel = GetComponent<UICenterOnChild>();
+		//翻页点(ScenceSelectBGMgr)跟随当前组
+		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ScenceSelect, m_NowIndex.ToString(), null);
 		if (T_SprPanel != null)
 		{
 			T_SprPanel.F_SetShowGroupIndex(m_NowIndex, false);
