@@ -129,7 +129,8 @@ namespace Player
             {
                 BoxCollider b = g.GetComponent<BoxCollider>();
                 if (b == null || !b.enabled || g == target) continue;
-                Vector3 c = g.transform.position, s = Vector3.Scale(g.transform.lossyScale, b.size);
+                Vector3 c = g.transform.position, s = b.size;
+                for (Transform t = g.transform; t != null; t = t.parent) s = Vector3.Scale(s, t.localScale);
                 if (c.z < z && Math.Abs(p.x - c.x) <= Math.Abs(s.x) / 2 && Math.Abs(p.y - c.y) <= Math.Abs(s.y) / 2) { found = g; z = c.z; }
             }
             return found;
