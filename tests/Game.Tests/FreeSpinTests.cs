@@ -1,0 +1,105 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Job 6: free spins (the award popup, the choice of a package, the wheels, the counter, the end popup) and respins.
+    public class FreeSpinTests
+    {
+        internal const string FairyCrystal = "Mission_1", FranksteinCash = "Mission_2", GoldenPhoenix = "Mission_8", JadePrincess = "Mission_9", ThreePanda = "Mission_11";
+
+        // From the start into a demo machine whose pack downloads first, past the tutorial; ThreePanda is opened first
+        // (it waits for a level the demo player hasn't), FairyCrystal asks for a bet to play with.
+        internal static void Enter(GameRun run, string mission)
+        {
+            SpinTests.EnterMachine(run, mission, true);
+            if (mission == FairyCrystal) run.Do("tap SetBetClick0", "wait 6");
+        }
+
+        internal static void OpenThreePanda(GameRun run)
+        {
+            foreach (string action in new[] { "loading2", "getSlotDynamicInfo", "getSlotInfo" })
+            {
+                string path = System.IO.Path.Combine(run.Replies, action + ".xml");
+                System.IO.File.WriteAllText(path, Regex.Replace(System.IO.File.ReadAllText(path), "(n=\"ThreePanda\" i=\"11\") io=\"0\" a=\"2\"", "$1 io=\"1\" a=\"1\""));
+            }
+        }
+
+        internal static int Spins(GameRun run) { return Regex.Matches(run.ServerLog.ToString(), @"(^|\n)spin ").Count; }
+
+        // Runs the game on until the server has answered that many spins.
+        internal static void WaitSpins(GameRun run, int spins)
+        {
+            for (int i = 0; i < 600 && Spins(run) < spins; i++) run.Do("wait 0.1");
+            Assert.Equal(spins, Spins(run));
+        }
+
+        // Runs the game on until the screen shows the text (or the object of that name is there), for 30 s at most.
+        internal static string WaitFor(GameRun run, string text)
+        {
+            string screen = "";
+            for (int i = 0; i < 300; i++)
+            {
+                screen = run.Do("wait 0.1", "screen");
+                if (screen.Contains(text) || GameRun.Find(text) != null) return screen;
+            }
+            throw new Exception("not shown: " + text + "\n" + screen);
+        }
+
+        static SlotsMachineDB Slots { get { return GameRun.Control.m_DBMgr.m_slotsDB; } }
+
+        const string Award = "<root><result icons=\"13,2,3,4,13,1,5,4,13,4,3,2,5,1,1\" win=\"0\" line=\"\" special=\"0,13,0_4_8\" plg=\"47500\" free=\"10\" newfree=\"10\"/></root>";
+        const string During = "<root><result icons=\"3,5,3,3,5,5,3,5,1,5,3,2,4,6,7\" win=\"750\" line=\"1,5,3,500|2,3,3,250\" special=\"\" plg=\"47500\" free=\"9\" freerst=\"10,750\" isToCh=\"3,7\"/></root>";
+        const string End = "<root><result icons=\"3,5,3,3,5,5,3,5,1,5,3,2,4,6,7\" win=\"300\" line=\"2,3,3,300\" special=\"\" plg=\"50550\" free=\"0\" freerst=\"10,3050\"/></root>";
+
+        // A spin that wins free spins shows the popup; they then spin by themselves without a stake, the counter showing
+        // spin x of N and the total, the free-spin wilds of @isToCh over the reels, the Spin button re-enabled (in its
+        // free-spin look) to skip a win's show; the last one shows the end popup, whose close counts the total in.
+        [Fact]
+        public void WonFreeSpinsRunWithTheirCounterAndTheEndPopupCountsTheirTotalIn()
+        {
+            using (GameRun run = new GameRun(r => r.Reply("spin", Award)))
+            {
+                Enter(run, JadePrincess);
+                SpinTests.Spin(run, 1);
+                string screen = WaitFor(run, "label  Camera/alertCamera/FreeSpinStart/FreeMoreNum: 10\n");
+                Assert.Equal(10, Slots.V_FreeSpinNum);
+                Assert.Equal(10, Slots.V_FreeSpinAll);
+
+                run.Reply("spin", During);
+                screen = run.Do("tap OnClickStart", "wait 0.5", "screen");
+                Assert.Null(GameRun.Find("FreeSpinStart"));
+                Assert.Contains("label  Camera/Console/GoldNum: $47,500\n", screen);
+                Assert.Contains("label  Camera/FreeSpinNum/FreeNumLab: 1\n", screen);
+                Assert.Contains("label  Camera/FreeSpinNum/FreeNumAllLab: 10\n", screen);
+                WaitSpins(run, 2);
+                screen = WaitFor(run, "sprite Camera/Console/SpinBG: spinFree\n");
+                Assert.Contains("label  Camera/Console/GoldNum: $47,500\n", screen);
+                Assert.NotNull(GameRun.Find("Camera/SlotsAndReward/RewardPanel/FreeSpinAni3"));
+                Assert.NotNull(GameRun.Find("Camera/SlotsAndReward/RewardPanel/FreeSpinAni7"));
+                Assert.Equal(11, Slots.F_GetIconIntByIndex(3));
+
+                screen = WaitFor(run, "label  Camera/FreeSpinNum/FreeBonusAllLab: 750\n");
+                Assert.Contains("label  Camera/FreeSpinNum/FreeNumLab: 2\n", screen);
+
+                run.Reply("spin", End);
+                screen = WaitFor(run, "label  Camera/alertCamera/FreeSpinEnd/WinGold: 3,050\n");
+                Assert.Contains("label  Camera/alertCamera/FreeSpinEnd/FreeTime: 10 FREE SPINS\n", screen);
+                int spins = Spins(run);
+
+                screen = run.Do("tap OnClickClose", "wait 4", "screen");
+                Assert.Null(GameRun.Find("FreeSpinEnd"));
+                Assert.Contains("label  Camera/Console/WinNum: $3,050\n", screen);
+                Assert.Contains("label  Camera/Console/GoldNum: $50,550\n", screen);
+                Assert.Contains("sprite Camera/Console/SpinBG: spin\n", screen);
+                Assert.Contains("label  Camera/FreeSpinNum/FreeNumAllLab: 0\n", screen);
+                Assert.Null(GameRun.Find("FreeSpinAni3"));
+                Assert.Equal(0, Slots.V_FreeSpinNum);
+                Assert.Equal(0, Slots.V_FreeSpinBonusAll);
+                run.Do("wait 5");
+                Assert.Equal(spins, Spins(run));
+            }
+        }
+    }
+}
