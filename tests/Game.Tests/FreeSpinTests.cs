@@ -101,5 +101,63 @@ namespace Game.Tests
                 Assert.Equal(spins, Spins(run));
             }
         }
+
+        const string Choice = "<root><result icons=\"13,2,3,4,13,1,5,4,13,4,3,2,5,1,1\" win=\"0\" line=\"\" special=\"0,13,0_4_8\" plg=\"47500\" selfree=\"1_0_8,2_0_12,3_0_20\"/></root>";
+
+        // A reply's @selfree opens the choice of three packages; the one picked sets the free spins and goes out with
+        // the next spin as selFree; a later @selfree offers its own three, not the first ones again.
+        [Fact]
+        public void ThePickedPackageGoesOutWithTheNextSpinAndALaterChoiceOffersItsOwnPackages()
+        {
+            using (GameRun run = new GameRun(r => r.Reply("spin", Choice)))
+            {
+                Enter(run, FairyCrystal);
+                SpinTests.Spin(run, 1);
+                string screen = WaitFor(run, "label  Camera/alertCamera/FreeSpinSelect(Clone)/FreeSpinWildObj/FreeSpinWildLab3: 20 FREE SPINS\n");
+                Assert.Contains("FreeSpinWildObj/FreeSpinWildLab1: 8 FREE SPINS\n", screen);
+                Assert.DoesNotContain("selFree=", run.ServerLog.ToString());
+
+                run.Reply("spin", Choice.Replace("1_0_8,2_0_12,3_0_20", "4_0_5,5_0_7,6_0_9").Replace("special=\"0,13,0_4_8\"", "special=\"0,13,0_4_8\" free=\"19\" freerst=\"20,0\""));
+                run.Do("tap FreeSpinWildBox3", "wait 0.5");
+                Assert.Null(GameRun.Find("FreeSpinWildBox3"));
+                Assert.Equal(20, Slots.V_FreeSpinAll);
+                WaitSpins(run, 2);
+                Assert.Matches(@"\nspin [^\n]*selFree=3", run.ServerLog.ToString());
+
+                screen = WaitFor(run, "FreeSpinWildObj/FreeSpinWildLab1: 5 FREE SPINS\n");
+                Assert.Contains("FreeSpinWildObj/FreeSpinWildLab3: 9 FREE SPINS\n", screen);
+                Assert.Equal(new[] { 4, 5, 6 }, Slots.V_NowMission.m_SellectFreeSpinIndexOne);
+                run.Reply("spin", During);
+                run.Do("tap FreeSpinWildBox1");
+                Assert.Equal(5, Slots.V_FreeSpinNum);
+                WaitSpins(run, 3);
+                Assert.Matches(@"\nspin [^\n]*selFree=4", run.ServerLog.ToString());
+            }
+        }
+
+        // ThreePanda's packages are coins and free spins: the pick pays its coins at once; the boxes turn their
+        // colliders off, so a second pick (the harmless mistake) does nothing.
+        [Fact]
+        public void APandaPackagePaysItsCoinsAtOnceAndASecondPickIsIgnored()
+        {
+            using (GameRun run = new GameRun(r => { OpenThreePanda(r); r.Reply("spin", "<root><result icons=\"13,2,3,4,13,1,5,4,13,4,3,2,5,1,1,2,3,4,5,6\" win=\"0\" line=\"\" special=\"0,13,0_4_8\" plg=\"47500\" selfree=\"1_5000_8,2_2500_12,3_0_20\"/></root>"); }))
+            {
+                Enter(run, ThreePanda);
+                SpinTests.Spin(run, 1);
+                string screen = WaitFor(run, "FreeSpinPandasObj/PandaLab_backgrpund1: 5,000 coins\\n+\\n8 Free Spins");
+                Assert.Contains("FreeSpinPandasObj/PandaLab_backgrpund3: 0 coins\\n+\\n20 Free Spins", screen);
+
+                run.Reply("spin", During.Replace("3,5,3,3,5,5,3,5,1,5,3,2,4,6,7", "3,5,3,3,5,5,3,5,1,5,3,2,4,6,7,1,2,3,4,5").Replace("plg=\"47500\"", "plg=\"52500\""));
+                Assert.Equal("", run.Do("tap FreeSpinCoinsBox1"));
+                Assert.Equal("tap FreeSpinCoinsBox2: its collider is off, the tap does nothing\n", run.Do("tap FreeSpinCoinsBox2"));
+                Assert.Equal(52500, GameRun.Control.m_DBMgr.m_LvDB.V_GetNowPoint);
+                run.Do("wait 2");
+                Assert.Null(GameRun.Find("FreeSpinCoinsBox1"));
+                Assert.Equal(8, Slots.V_FreeSpinAll);
+                Assert.Equal(52500, GameRun.Control.m_DBMgr.m_LvDB.V_GetNowPoint);
+                WaitSpins(run, 2);
+                Assert.Matches(@"\nspin [^\n]*selFree=1", run.ServerLog.ToString());
+            }
+        }
     }
 }
