@@ -159,5 +159,62 @@ namespace Game.Tests
                 Assert.Matches(@"\nspin [^\n]*selFree=1", run.ServerLog.ToString());
             }
         }
+
+        // FairyCrystal's wheel (play 49): its button spins it to the reply's count, then a card of the result board is
+        // picked once (the others turn their colliders off), then the free-spin popup.
+        [Fact]
+        public void TheFreeSpinWheelSpinsOnItsButtonAndItsBoardTakesOnePickBeforeTheFreeSpins()
+        {
+            using (GameRun run = new GameRun(r => r.Reply("spin", Award.Replace("special=\"0,13,0_4_8\"", "special=\"\" play=\"49:2_5,8,10,12,15_0_10,5,8,12,15\""))))
+            {
+                Enter(run, FairyCrystal);
+                SpinTests.Spin(run, 1);
+                string screen = WaitFor(run, "label  Camera/alertCamera/FreeSpinTurn(Clone)/TurntableObj/TurntableList4: 15\n");
+                Assert.Contains("label  Camera/alertCamera/FreeSpinTurn(Clone)/TurntableObj/TurntableList9: 15\n", screen);
+                Assert.Null(GameRun.Find("TurntableObjReSult"));
+
+                run.Do("tap StartObj", "wait 16");
+                Assert.Null(GameRun.Find("TurntableObjReSult"));
+                WaitFor(run, "TurntableObjReSult");
+                Assert.Null(GameRun.Find("TurntableObj"));
+                Assert.Equal("", run.Do("tap Card3"));
+                Assert.Equal("tap Card4: its collider is off, the tap does nothing\n", run.Do("tap Card4"));
+                run.Do("wait 6");
+                Assert.Null(GameRun.Find("FreeSpinStart"));
+                WaitFor(run, "label  Camera/alertCamera/FreeSpinStart/FreeMoreNum: 10\n");
+                Assert.Null(GameRun.Find("FreeSpinTurn(Clone)"));
+                Assert.Equal(10, Slots.V_FreeSpinNum);
+            }
+        }
+
+        // ThreePanda's wheel (play 37, SlotsSet TurntableType 1): a result of 3 or more is a coin prize, counted in once the
+        // wheel has stopped and moved out; less is free spins, whose popup follows the wheel.
+        [Fact]
+        public void ThePandaWheelPaysItsPrizeOrLeadsToFreeSpins()
+        {
+            string bonus = "<root><result icons=\"9,2,3,4,9,1,5,4,9,4,3,2,5,1,1,2,3,4,5,6\" win=\"5000\" line=\"\" special=\"\" plg=\"52500\" play=\"37:3_5000,10000,20000,50000,100000\"/></root>";
+            using (GameRun run = new GameRun(r => { OpenThreePanda(r); r.Reply("spin", bonus); }))
+            {
+                Enter(run, ThreePanda);
+                SpinTests.Spin(run, 1);
+                string screen = WaitFor(run, "StartObj");
+                Assert.Contains("label  Camera/alertCamera/TurntableScattar(Clone)/TurntableList3: 50,000\n", screen);
+                Assert.Contains("sprite Camera/Console/SpinBG: spinNot\n", screen);
+
+                run.Reply("spin", bonus.Replace("win=\"5000\"", "win=\"0\"").Replace("plg=\"52500\"", "plg=\"50000\" free=\"8\" newfree=\"8\"").Replace("37:3_", "37:1_"));
+                run.Do("tap StartObj");
+                Assert.Null(GameRun.Find("StartObj"));
+                screen = WaitFor(run, "label  Camera/Console/WinNum: $5,000\n");
+                Assert.Null(GameRun.Find("TurntableScattar(Clone)"));
+                screen = WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+                Assert.Contains("label  Camera/Console/GoldNum: $52,500\n", screen);
+
+                SpinTests.Spin(run, 1);
+                WaitFor(run, "StartObj");
+                run.Do("tap StartObj");
+                WaitFor(run, "label  Camera/alertCamera/FreeSpinStart/FreeMoreNum: 8\n");
+                Assert.Null(GameRun.Find("TurntableScattar(Clone)"));
+            }
+        }
     }
 }
