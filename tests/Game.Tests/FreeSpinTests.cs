@@ -47,6 +47,17 @@ namespace Game.Tests
             throw new Exception("not shown: " + text + "\n" + screen);
         }
 
+        internal static string WaitMatch(GameRun run, string pattern)
+        {
+            string screen = "";
+            for (int i = 0; i < 300; i++)
+            {
+                screen = run.Do("wait 0.1", "screen");
+                if (Regex.IsMatch(screen, pattern)) return screen;
+            }
+            throw new Exception("not shown: " + pattern + "\n" + screen);
+        }
+
         static SlotsMachineDB Slots { get { return GameRun.Control.m_DBMgr.m_slotsDB; } }
 
         const string Award = "<root><result icons=\"13,2,3,4,13,1,5,4,13,4,3,2,5,1,1\" win=\"0\" line=\"\" special=\"0,13,0_4_8\" plg=\"47500\" free=\"10\" newfree=\"10\"/></root>";
@@ -214,6 +225,75 @@ namespace Game.Tests
                 run.Do("tap StartObj");
                 WaitFor(run, "label  Camera/alertCamera/FreeSpinStart/FreeMoreNum: 8\n");
                 Assert.Null(GameRun.Find("TurntableScattar(Clone)"));
+            }
+        }
+
+        // A respin reply (play 21 "left_all_icon-p,p") locks its icons and spins again by itself, the bar counting
+        // "now/all-1"; when none are left the bar and the locked icons go and the win is counted in.
+        [Fact]
+        public void ARespinLocksItsIconsAndSpinsAgainAsOftenAsTheReplyGives()
+        {
+            const string respin = "<root><result icons=\"3,5,11,3,5,5,11,5,1,5,11,2,4,6,7\" win=\"0\" line=\"\" special=\"\" plg=\"47500\" play=\"21:2_3_11-2,6,10\"/></root>";
+            using (GameRun run = new GameRun(r => r.Reply("spin", respin)))
+            {
+                Enter(run, GoldenPhoenix);
+                SpinTests.Spin(run, 0.5);
+                WaitSpins(run, 1);
+                run.Reply("spin", respin.Replace("21:2_", "21:1_"));
+                string screen = WaitFor(run, "label  Camera/SlotsAndReward/DiamondPlane/RespinBar/RespinNum: 1\n");
+                Assert.Contains("label  Camera/SlotsAndReward/DiamondPlane/RespinBar/RespinAll: 2\n", screen);
+                Assert.NotNull(GameRun.Find("Camera/SlotsAndReward/RewardPanel/wildAnim_6"));
+                Assert.Equal(2, Slots.V_RespinNum);
+
+                WaitSpins(run, 2);
+                run.Reply("spin", "<root><result icons=\"11,5,11,3,5,5,11,5,1,5,11,2,4,6,7\" win=\"1500\" line=\"1,11,3,1500\" special=\"\" plg=\"49000\" play=\"21:0_3_11-0,2,6,10\"/></root>");
+                WaitFor(run, "label  Camera/SlotsAndReward/DiamondPlane/RespinBar/RespinNum: 2\n");
+                WaitSpins(run, 3);
+                screen = WaitFor(run, "label  Camera/Console/WinNum: $1,500\n");
+                Assert.Null(GameRun.Find("RespinBar"));
+                Assert.Null(GameRun.Find("wildAnim_6"));
+                screen = WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+                Assert.Contains("label  Camera/Console/GoldNum: $49,000\n", screen);
+                Assert.Equal(-1, Slots.V_RespinNum);
+                run.Do("wait 5");
+                Assert.Equal(3, Spins(run));
+            }
+        }
+
+        // JadePrincess's respins (SlotsSet ALLTopCollect ReSpinNew, play 59): the "20" icons carry their prize labels,
+        // locked while the respins last; a refused spin (a reply of <root></root>) drops the locked ones; the last reply's
+        // bonus is paid.
+        [Fact]
+        public void NewRespinsLabelTheirIconsARefusedSpinDropsTheLockedOnesAndTheLastPays()
+        {
+            const string respin = "<root><result icons=\"20,5,3,3,20,5,3,5,1,5,3,2,4,6,20\" win=\"0\" line=\"\" special=\"\" plg=\"47500\" play=\"59:10000,50000,100000_3_3_0-coin-500,4-coin-1000,14-Minor-10000\"/></root>";
+            using (GameRun run = new GameRun(r => r.Reply("spin", respin)))
+            {
+                Enter(run, JadePrincess);
+                SpinTests.Spin(run, 0.5);
+                WaitSpins(run, 1);
+                run.Reply("spin", "<root></root>");
+                string screen = WaitFor(run, "label  Camera/SlotsAndReward/DiamondPlane/ReSpinNewBar/SpinNumObj/SpinNumLab: 3/3\n");
+                Assert.Contains("label  Camera/SlotsAndReward/DiamondPlane/ReSpinNewBar/MinorLab: 10,000\n", screen);
+                screen = WaitMatch(run, @"sprite Camera/SlotsAndReward/Reels5x3/Row_5/LableSlotsIcon_4_\d+/IconType: Minor\n");
+                Assert.Matches(@"label  Camera/SlotsAndReward/Reels5x3/Row_5/LableSlotsIcon_4_\d+/IconValue: 10,000\n", screen);
+                Assert.Matches(@"label  Camera/SlotsAndReward/Reels5x3/Row_1/LableSlotsIcon_0_\d+/IconValue: 500\n", screen);
+                Assert.Matches(@"label  Camera/SlotsAndReward/Reels5x3/Row_2/LableSlotsIcon_1_\d+/IconValue: 1,000\n", screen);
+                Assert.Equal(3, Slots.V_NowMission.RespinLockPosList.Count);
+
+                WaitSpins(run, 2);
+                run.Do("wait 0.5");
+                Assert.Empty(Slots.V_NowMission.RespinLockPosList);
+                Assert.DoesNotContain("IconValue", run.Screen());
+
+                run.Reply("spin", respin.Replace("_3_3_0-coin-500,4-coin-1000,14-Minor-10000", "_0_3__12300").Replace("win=\"0\"", "win=\"12300\"").Replace("plg=\"47500\"", "plg=\"59800\""));
+                WaitSpins(run, 3);
+                WaitFor(run, "label  Camera/Console/WinNum: $12,300\n");
+                screen = WaitFor(run, "label  Camera/Console/GoldNum: $59,800\n");
+                Assert.Contains("sprite Camera/Console/SpinBG: spin\n", screen);
+                Assert.DoesNotContain("SpinNumLab", screen);
+                run.Do("wait 5");
+                Assert.Equal(3, Spins(run));
             }
         }
     }
