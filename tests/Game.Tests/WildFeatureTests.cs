@@ -1,0 +1,134 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Job 7: the wild and symbol features that a machine's SlotsSet turns on and a spin reply asks for.
+    public class WildFeatureTests
+    {
+        static SlotsMachineDB Slots { get { return GameRun.Control.m_DBMgr.m_slotsDB; } }
+
+        // Spins on the reply and runs the game on until the spin button is back and the coins show the reply's balance.
+        static string SpinOn(GameRun run, string reply, string gold)
+        {
+            run.Reply("spin", reply);
+            int spins = FreeSpinTests.Spins(run);
+            SpinTests.Spin(run, 0.5);
+            FreeSpinTests.WaitSpins(run, spins + 1);
+            string screen = FreeSpinTests.WaitFor(run, "label  Camera/Console/GoldNum: " + gold + "\n");
+            return screen.Contains("sprite Camera/Console/SpinBG: spin\n") ? screen : FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+        }
+
+        static string Result(string icons, string rest, long win = 1500)
+        {
+            return "<root><result icons=\"" + icons + "\" win=\"" + win + "\" line=\"" + (win > 0 ? "1,11,3," + win : "") + "\" special=\"\" plg=\"" + (47500 + win) + "\" " + rest + "/></root>";
+        }
+
+        const string Icons15 = "3,5,3,3,5,5,3,5,1,5,3,2,4,6,7", Icons20 = "3,5,3,3,5,11,3,5,1,5,3,2,4,6,7,1,2,3,4,5";
+
+        // FairyCrystal (SlotsSet ChangeWild): the cells of @isWildCh, @collectWildCh and play 55 get their wild
+        // animation and turn wild before the win is counted in; with WildCircleAnim, the circles turning over its wilds
+        // stop on the multipliers of @wildMul70.
+        [Fact]
+        public void ChangedCellsTurnWildBeforeTheWinIsCountedIn()
+        {
+            using (GameRun run = new GameRun())
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.FairyCrystal);
+                SpinOn(run, Result(Icons15, "isWildCh=\"3\" collectWildCh=\"5\" play=\"55:7,8_1\""), "$49,000");
+                foreach (int cell in new[] { 3, 5, 7, 8 }) Assert.NotNull(GameRun.Find("Camera/SlotsAndReward/RewardPanel/wildAnim_" + cell));
+                Assert.Null(GameRun.Find("wildAnim_4"));
+                Assert.Equal(1500, Slots.V_LastWin);
+
+                string screen = SpinOn(run, Result("3,11,3,3,5,5,11,5,1,5,3,2,4,6,7", "wildMul70=\"1_2,6_3\"", 3000), "$50,500");
+                Assert.Contains("label  Camera/SlotsAndReward/Reels5x3/Row_1/rowImg_0/GameWildCircle(Clone)/MarkLab: x2\n", screen);
+                Assert.Contains("label  Camera/SlotsAndReward/Reels5x3/Row_3/rowImg_2/GameWildCircle(Clone)/MarkLab: x3\n", screen);
+                Assert.Null(GameRun.Find("wildAnim_3"));
+            }
+        }
+
+        // Play 76 opens the pick of one of three: a lock covers the boxes for 2.5 s and again after the pick, so a
+        // second pick (the harmless mistake) is taken by the lock; the picked box shows the reply's first icon, then the
+        // others, and the popup closes by itself.
+        [Fact]
+        public void TheScatterPickTakesOnePickAndTheLockTakesTheSecond()
+        {
+            using (GameRun run = new GameRun(r => r.Reply("spin", Result(Icons15, "play=\"76:13,5,9\"", 0))))
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.FairyCrystal);
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitFor(run, "SelectBox1");
+                Assert.Equal("tap SelectBox1: Camera/alertCamera/TwoScatterSelect(Clone)/UILock lies over it and takes the tap\n", run.Do("tap SelectBox1"));
+                run.Do("wait 2.5");
+                Assert.Equal("", run.Do("tap SelectBox1"));
+                string screen = run.Do("wait 0.5", "screen");
+                Assert.Contains("sprite Camera/alertCamera/TwoScatterSelect(Clone)/IconSprite1: 13\n", screen);
+                Assert.DoesNotContain("IconSprite0", screen);
+                Assert.Equal("tap SelectBox2: Camera/alertCamera/TwoScatterSelect(Clone)/UILock lies over it and takes the tap\n", run.Do("tap SelectBox2"));
+
+                screen = run.Do("wait 2", "screen");
+                Assert.Contains("sprite Camera/alertCamera/TwoScatterSelect(Clone)/IconSprite0: 5\n", screen);
+                Assert.Contains("sprite Camera/alertCamera/TwoScatterSelect(Clone)/IconSprite2: 9\n", screen);
+                screen = FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+                Assert.Null(GameRun.Find("TwoScatterSelect(Clone)"));
+                Assert.Empty(Slots.ScatterSelectIcon);
+            }
+        }
+
+        // FairyCrystal (SlotsSet SpeedUp, ScattarExtra): scatters on the first two reels make the later ones spin longer
+        // under the anticipation effect; play 46 labels its scatters with their values.
+        [Fact]
+        public void ScattersOnTheFirstReelsBringTheAnticipationAndTheirLabels()
+        {
+            using (GameRun run = new GameRun(r => r.Reply("spin", Result("13,5,3,13,5,5,3,5,1,5,3,2,4,6,7", "play=\"46:0,3_100,200\"", 0))))
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.FairyCrystal);
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitSpins(run, 1);
+                FreeSpinTests.WaitMatch(run, "GameScattarExtra");
+                FreeSpinTests.WaitFor(run, "speedUp2");
+                string screen = FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+                Assert.Contains("label  Camera/SlotsAndReward/Reels5x3/Row_1/rowImg_0/GameScattarExtra(Clone)/ExtraLab: 100\n", screen);
+                Assert.Contains("label  Camera/SlotsAndReward/Reels5x3/Row_2/rowImg_1/GameScattarExtra(Clone)/ExtraLab: 200\n", screen);
+            }
+        }
+
+        // ThreePanda's conversions, one spin each: the compass (play 19), N to N (play 23), the reveal (@isReveal), the
+        // two birds (play 51, SlotsSet FlyWildRank 2) and the wild prop (@props 1001, whose reel icons flicker until its
+        // cells stay wild) turn their cells wild, or into the revealed icon, before the win is counted in; the dice wilds
+        // (play 32) play over their cells.
+        [Fact]
+        public void ThePandaConversionsTurnTheirCellsWild()
+        {
+            using (GameRun run = new GameRun(r => FreeSpinTests.OpenThreePanda(r)))
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.ThreePanda);
+                SpinOn(run, Result(Icons20, "play=\"19:5_4_9,13\""), "$49,000");
+                Assert.Equal(new[] { 11, 11 }, new[] { Slots.F_GetIconIntByIndex(9), Slots.F_GetIconIntByIndex(13) });
+                Assert.Equal(3, Slots.F_GetIconIntByIndex(10));
+
+                SpinOn(run, Result(Icons20, "play=\"23:5_2,14\""), "$49,000");
+                Assert.Equal(new[] { 11, 11 }, new[] { Slots.F_GetIconIntByIndex(2), Slots.F_GetIconIntByIndex(14) });
+
+                SpinOn(run, Result(Icons20, "isReveal=\"2,6_9\""), "$49,000");
+                Assert.Equal(new[] { 9, 9 }, new[] { Slots.F_GetIconIntByIndex(2), Slots.F_GetIconIntByIndex(6) });
+
+                run.Reply("spin", Result(Icons20, "play=\"32:0,9_11\""));
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitFor(run, "sprite Camera/SlotsAndReward/RewardPanel/IconWild/IconWildSon/WildSpr: 01\n");
+                FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+
+                SpinOn(run, Result(Icons20, "play=\"51:1,3\""), "$49,000");
+                Assert.Equal("11,11,11,11", string.Join(",", new[] { 4, 5, 6, 7 }.Select(Slots.F_GetIconIntByIndex)));
+                Assert.Equal("11,11,11,11", string.Join(",", new[] { 12, 13, 14, 15 }.Select(Slots.F_GetIconIntByIndex)));
+                Assert.Equal(3, Slots.F_GetIconIntByIndex(0));
+
+                SpinOn(run, Result(Icons20, "props=\"1001:3,7\""), "$49,000");
+                Assert.Equal("3,5,3,Wild5_4", SpinTests.Reel(0));
+                Assert.Equal("5,11,3,Wild5_4", SpinTests.Reel(1));
+                Assert.Null(GameRun.Find("WildProp"));
+            }
+        }
+    }
+}
