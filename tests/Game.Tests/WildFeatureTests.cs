@@ -130,5 +130,63 @@ namespace Game.Tests
                 Assert.Null(GameRun.Find("WildProp"));
             }
         }
+
+        // FranksteinCash (SlotsSet LockWild, FreeSpinBigWild 1, FreeSpinRetrigger): in its free spins a reel is one big
+        // wild, the wilds and icons of @isLock and @iconLock stay on their cells, scatters adding spins (play 40) show
+        // "+N"; the free spins' end takes them all away.
+        [Fact]
+        public void LockedWildsStayForTheFreeSpinsAndGoWithTheirEnd()
+        {
+            const string award = "<root><result icons=\"13,2,3,4,5,13,1,5,4,3,13,4,3,2,5,1,1,2,3,4\" win=\"0\" line=\"\" special=\"0,13,0_5_10\" plg=\"47500\" free=\"10\" newfree=\"10\"/></root>";
+            using (GameRun run = new GameRun(r => r.Reply("spin", award)))
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.FranksteinCash);
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitSpins(run, 1);
+                run.Reply("spin", "<root><result icons=\"3,5,3,3,11,5,3,11,1,5,3,2,4,6,7,1,2,3,4,5\" win=\"750\" line=\"1,5,3,750\" special=\"\" plg=\"47500\" free=\"9\" freerst=\"10,750\" isLock=\"4,7\" iconLock=\"9\"/></root>");
+                FreeSpinTests.WaitFor(run, "label  Camera/alertCamera/FreeSpinStart/RestingerNum: 10\n");
+                FreeSpinTests.WaitSpins(run, 2);
+                FreeSpinTests.WaitFor(run, "sprite Camera/SlotsAndReward/RewardPanel/IconAnim_9/MySprite: 5\n");
+                string screen = FreeSpinTests.WaitFor(run, "sprite Camera/SlotsAndReward/RewardPanel/wildAnim_4/WildSpr: 01\n");
+                Assert.Contains("sprite Camera/SlotsAndReward/RewardPanel/wildAnim_7/WildSpr: 01\n", screen);
+                Assert.Contains("sprite Camera/SlotsAndReward/RewardPanel/GameBigRankWildAnim(Clone)/WildSpr: 01\n", screen);
+
+                run.Reply("spin", "<root><result icons=\"13,2,3,4,5,13,1,5,4,3,13,4,3,2,5,1,1,2,3,4\" win=\"0\" line=\"\" special=\"\" plg=\"47500\" free=\"11\" newfree=\"3\" freerst=\"13,750\" play=\"40:0,5,10_3\"/></root>");
+                FreeSpinTests.WaitSpins(run, 3);
+                screen = FreeSpinTests.WaitFor(run, "label  Camera/alertCamera/FreeSpinStart/IconAdnimEffLab: +3\n");
+                Assert.Equal(3, Regex.Matches(screen, @"sprite Camera/SlotsAndReward/IconWildSon/WildSpr: 01\n").Count);
+                Assert.NotNull(GameRun.Find("wildAnim_4"));
+                Assert.Equal(13, Slots.V_FreeSpinAll);
+
+                run.Reply("spin", "<root><result icons=\"3,5,3,3,5,5,3,5,1,5,3,2,4,6,7,1,2,3,4,5\" win=\"300\" line=\"2,3,3,300\" special=\"\" plg=\"48550\" free=\"0\" freerst=\"13,1050\"/></root>");
+                FreeSpinTests.WaitFor(run, "label  Camera/FreeSpinNum/FreeNumAllLab: 13\n");
+                FreeSpinTests.WaitFor(run, "label  Camera/alertCamera/FreeSpinEnd/WinGold: 1,050\n");
+                Assert.Null(GameRun.Find("wildAnim_4"));
+                Assert.Null(GameRun.Find("IconAnim_9"));
+                run.Do("tap OnClickClose", "wait 3");
+                Assert.Null(GameRun.Find("GameBigRankWildAnim(Clone)"));
+            }
+        }
+
+        // FranksteinCash (SlotsSet BigRankWild 0, StandWild): play 35 sweeps a whole reel wild, @isExpWild stands a wild
+        // up its reel, before the win is counted in.
+        [Fact]
+        public void BigAndExpandingWildsPlayBeforeTheWin()
+        {
+            using (GameRun run = new GameRun())
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.FranksteinCash);
+                run.Reply("spin", Result(Icons20.Replace(",11,", ",5,"), "play=\"35:4,5,6,7_11\""));
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitFor(run, "sprite Camera/SlotsAndReward/RewardPanel/BigRankWild/BigRankWildSon/WildSpr: 01\n");
+                FreeSpinTests.WaitFor(run, "label  Camera/Console/GoldNum: $49,000\n");
+
+                run.Reply("spin", Result(Icons20, "isExpWild=\"5\" ExpwildMul=\"2\"", 3000));
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitFor(run, "StandWild_5");
+                FreeSpinTests.WaitFor(run, "label  Camera/Console/GoldNum: $50,500\n");
+                Assert.Equal("", Slots.V_StandWildPos);
+            }
+        }
     }
 }

@@ -1542,6 +1542,7 @@ public class SlotsRewardMgr : ViewBase, EventHandler
     /// </summary>
     public void CreateFreeSpinBigWild(int RowNum)
     {
+        DestoryFreeSpinBigWild();//再次弹出FreeSpin时不重复创建
         int IndexPos = m_ControlMgr.m_DBMgr.m_slotsDB.V_AddIconEachRow[RowNum - 1];
         Vector3 PanelPos = m_ControlMgr.m_DBMgr.m_RewardConfig.F_GetPosByIconIndex(IndexPos);
         FreeSpinBigWildObj = (GameObject)GameObject.Instantiate(FreeSpinBigWildPre);
