@@ -188,5 +188,75 @@ namespace Game.Tests
                 Assert.Equal("", Slots.V_StandWildPos);
             }
         }
+
+        // JadePrincess's cash and big-icon features, one spin each: the hot symbol's bar (play 20) counts down and pays
+        // over its cells, the position bonus (play 31, SlotsSet PositionBonus) pays each marked cell its share, a 2x2
+        // block (@isSymbol) gets its frame and a block's big picture (@isCombi, video 1) plays for its 4 s, each before the
+        // spin button is back.
+        [Fact]
+        public void CashAndBigIconFeaturesPlayAndPayBeforeTheSpinButtonIsBack()
+        {
+            using (GameRun run = new GameRun())
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.JadePrincess);
+                run.Reply("spin", Result(Icons15, "play=\"20:120_9_0.5_3,11_250\""));
+                SpinTests.Spin(run, 0.5);
+                string screen = FreeSpinTests.WaitFor(run, "label  Camera/SlotsAndReward/HotSymbol/SymbolLab: 02:00\n");
+                Assert.Contains("label  Camera/SlotsAndReward/HotSymbol/SymbolLabPer: $1,250\n", screen);
+                Assert.Contains("sprite Camera/SlotsAndReward/HotSymbol/SymbolSpr: 9\n", screen);
+                FreeSpinTests.WaitFor(run, "label  Camera/SlotsAndReward/RewardPanel/HotSymbol/HotSymbolSon/SymbolLabPer: $1,250\n");
+                screen = FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+                Assert.Matches(@"SymbolLab: 01:[45]\d\n", screen);
+
+                run.Reply("spin", Result(Icons15, "play=\"31:4,10_500\"", 500).Replace("line=\"1,11,3,500\"", "line=\"\""));
+                SpinTests.Spin(run, 0.5);
+                screen = FreeSpinTests.WaitFor(run, "label  Camera/SlotsAndReward/RewardPanel/PositionBonus/GameLabel(Clone): $250\n");
+                Assert.Equal(2, Regex.Matches(screen, @"label  Camera/SlotsAndReward/RewardPanel/PositionBonus/GameLabel\(Clone\): \$250\n").Count);
+                FreeSpinTests.WaitFor(run, "label  Camera/Console/GoldNum: $48,000\n");
+                FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+
+                run.Reply("spin", Result("5,5,3,5,5,5,3,5,1,5,3,2,4,6,7", "isSymbol=\"2_0\""));
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitFor(run, "Camera/SlotsAndReward/RewardPanel/block/X2Pre");
+                FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+
+                run.Reply("spin", Result("5,5,5,5,5,5,5,5,5,5,3,2,4,6,7", "isCombi=\"1_3_3_0_0_5\""));
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitFor(run, "BigIconAnim");
+                run.Do("wait 2");
+                Assert.Contains("sprite Camera/Console/SpinBG: spinNot\n", run.Screen());
+                FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+                Assert.Equal(0, (int)Slots.V_BigIconAdminType);
+            }
+        }
+
+        // GoldenPhoenix's egg bonus (SlotsSet Alight Phoenix, a bonus win line): "speacial" gives the picks; its start
+        // button lets the eggs fall; each pick counts its value; once the picks are used up a lock covers the eggs, so an
+        // extra pick is taken by it, and the total is counted into the coins.
+        [Fact]
+        public void TheEggBonusCountsItsPicksAndTheLockTakesAnExtraOne()
+        {
+            using (GameRun run = new GameRun(r =>
+            {
+                r.Reply("spin", "<root><result icons=\"12,5,3,3,12,5,3,5,12,5,3,2,4,6,7\" win=\"0\" line=\"\" special=\"0,12,0_4_8\" plg=\"47500\" game=\"1\"/></root>");
+                r.Reply("speacial", "<result num=\"100,200,50,300,10\" numFlag=\"5\" win=\"660\"/>");
+            }))
+            {
+                FreeSpinTests.Enter(run, FreeSpinTests.GoldenPhoenix);
+                SpinTests.Spin(run, 0.5);
+                FreeSpinTests.WaitFor(run, "label  Camera/SlotsAndReward/DiamondPlane/AlightBar/AlightBonus/NumberLabel: 5\n");
+                Assert.Matches(@"speacial [^\n]*sid=1009", run.ServerLog.ToString());
+                run.Do("wait 6", "tap StartButton", "wait 3");
+                for (int pick = 0; pick < 5; pick++) Assert.Equal("", run.Do("tap button", "wait 1.2"));
+                string screen = run.Do("screen");
+                Assert.Contains("label  Camera/SlotsAndReward/DiamondPlane/AlightBar/AlightBonus/WinLabel: 660\n", screen);
+                Assert.Contains("label  Camera/SlotsAndReward/DiamondPlane/AlightBar/AlightBonus/NumberLabel: 0\n", screen);
+                Assert.Matches("tap button: Camera/SlotsAndReward/DiamondPlane/AlightBar/AlightBonus/LockUI lies over it and takes the tap\n", run.Do("tap button"));
+
+                screen = FreeSpinTests.WaitFor(run, "label  Camera/Console/MoveGoldNum: +660\n");
+                Assert.Null(GameRun.Find("AlightBonus"));
+                FreeSpinTests.WaitFor(run, "sprite Camera/Console/SpinBG: spin\n");
+            }
+        }
     }
 }
