@@ -117,6 +117,10 @@ public class JackPotBar_pre : ViewBase ,EventHandler{
     /// </summary>
     private void StartMove()
     {
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetJackPotCount() != 3)
+        {
+            return;
+        }
         m_IfStartMove = true;
         m_JackPotDataMini = m_ControlMgr.m_DBMgr.m_slotsDB.F_GetJackPotDataByIndex(1);
         m_JackPotDataMajor=m_ControlMgr.m_DBMgr.m_slotsDB.F_GetJackPotDataByIndex(2);
