@@ -889,6 +889,7 @@ public class ScenceView : ViewBase, EventHandler
 		private void SyncJackPot ()
 		{
 			m_ControlMgr.m_DBMgr.m_MissionDB.F_GetJackPotInfo ();
+			m_ControlMgr.m_DBMgr.m_MissionDB.F_GetRaceInfo ();
 		}
 	
 		
