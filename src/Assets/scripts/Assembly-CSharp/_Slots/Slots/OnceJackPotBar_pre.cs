@@ -94,7 +94,7 @@ public class OnceJackPotBar_pre : ViewBase, EventHandler
         }
     }
 
-    //收集物飞到后点亮标记，中奖则弹出OnceJackPotBonus
+    //收集物飞到后点亮标记，中奖则弹出OnceJackPotBonus(奖励弹窗关闭时自己清StartRewardTopCollectNum并CanSpin，spin结束流程不等它)
     private void CreatCollect()
     {
         for (int i = 0; i < m_myMission.OnceCollectNum && i < SpriteCollects.Length; i++)
@@ -113,17 +113,8 @@ public class OnceJackPotBar_pre : ViewBase, EventHandler
             {
                 JackPotName = "Major";
             }
-            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.OnceJackPotBonus, JackPotName, gameObject, "CloseOnceJackPotBonus");
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.OnceJackPotBonus, JackPotName);
         }
-        else
-        {
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);
-        }
-    }
-
-    void CloseOnceJackPotBonus()
-    {
-        ShowJackPotLab();
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);
     }
 
