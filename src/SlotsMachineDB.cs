@@ -1195,7 +1195,7 @@ public partial class SlotsMachineDB : DataBase
 								m_ControlMgr.m_DBMgr.m_slotsDB.HasCollectIconJackPot = true;
 							}
 
-							if (collectjp.Length > 3)
+							if (collectjp.Length > 4)
 							{
 								m_ControlMgr.m_DBMgr.m_slotsDB.ChPos = collectjp[4].Split(new char[]{','});
 							}
