@@ -80,7 +80,7 @@ public class MoveBar_pre : ViewBase, EventHandler
         }
     }
 
-    //收集物飞到后刷新进度，有奖励时弹出奖励窗口
+    //收集物飞到后刷新进度，有奖励时弹出奖励窗口(奖励窗口关闭时自己清StartRewardTopCollectNum并CanSpin，spin结束流程不等它)
     private void CreatCollect()
     {
         ShowCollect(m_ControlMgr.m_DBMgr.m_slotsDB.NowTopCollectNum, m_ControlMgr.m_DBMgr.m_slotsDB.AllTopCollectNum);
@@ -89,21 +89,13 @@ public class MoveBar_pre : ViewBase, EventHandler
         if (RewardType == 5)
         {
             //翻倍小游戏，结束后小游戏自己弹出MoveBarWinStep "5"
-            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.MoveBarMiniGame, string.Empty, gameObject, "CloseMoveBarReward");
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.MoveBarMiniGame);
         }
         else if (RewardType > 0)
         {
             //1、3金币 2、4免费次数
-            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.MoveBarWinStep, RewardType.ToString(), gameObject, "CloseMoveBarReward");
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.MoveBarWinStep, RewardType.ToString());
         }
-        else
-        {
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);
-        }
-    }
-
-    void CloseMoveBarReward()
-    {
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);
     }
 
