@@ -286,5 +286,34 @@ namespace Game.Tests
                 Assert.Contains("label  Camera/Console/GoldNum: $49,250", screen);
             }
         }
+
+        // The picks on entering a jackpot machine (FairyForest): the jackpot bets (mission bj x lines), whose Back
+        // closes it with the bet as it was (its Esc handler was empty), then the jackpot to double, which the next
+        // spin sends once (selJackpot).
+        [Fact]
+        public void TheEntryPicksCloseOnBackAndSendTheDoubledJackpotWithTheNextSpin()
+        {
+            using (GameRun run = new GameRun())
+            {
+                Enter(run, "Mission_4");
+                string screen = run.Screen();
+                Assert.Contains("JackPotBet(Clone)/JackpotLab0: 2,500", screen);
+                Assert.Contains("JackPotBet(Clone)/JackpotLab3: 50,000", screen);
+
+                GameRun.Control.m_EventMgr.SendEvent(EM_GAMEEVENT.EscCloseAlert);
+                run.Do("wait 1");
+
+                Assert.Null(GameRun.Find("JackPotBet(Clone)"));
+                Assert.NotNull(GameRun.Find("DoubleJackPot(Clone)"));
+                Assert.Contains("label  Camera/Console/TotalBet: 2,500", run.Screen());
+
+                run.Do("tap OnClick1", "wait 1");
+                Assert.Equal(1, Slots.V_SelectedDoubleJackPot);
+                Spin(run, 6);
+
+                Assert.Matches("spin .*selJackpot=1", run.ServerLog.ToString());
+                Assert.Equal(-1, Slots.V_SelectedDoubleJackPot);
+            }
+        }
     }
 }

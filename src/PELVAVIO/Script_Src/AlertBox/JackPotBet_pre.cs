@@ -38,6 +38,7 @@ public class JackPotBet_pre : ViewBase, AlertHandler, EventHandler
     {
         if (EventId == EM_GAMEEVENT.EscCloseAlert)
         {
+            OnClickClose();
         }
     }
 
