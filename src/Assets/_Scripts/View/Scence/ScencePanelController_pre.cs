@@ -1,6 +1,7 @@
 using UnityEngine;
 
 //大厅关卡面板控制：关卡分组的翻页(MissionGroup_pre的上下按钮)和比赛信息检查
+//也挂在牌桌的Pages上：牌桌页的翻页(PlayTableSon_pre的左右按钮)
 public class ScencePanelController_pre : ViewBase, EventHandler
 {
 	int m_NowIndex = 0;
@@ -41,7 +42,8 @@ public class ScencePanelController_pre : ViewBase, EventHandler
 
 	void MoveGroup(string direction, int step)
 	{
-		int GroupNum = Mathf.CeilToInt(m_ControlMgr.m_DBMgr.m_MissionDB.V_MissionNum / m_GroupShowMisssionNum);
+		//分组数：挂载物体下的分组(大厅的关卡组，牌桌的页)
+		int GroupNum = transform.childCount;
 		if (GroupNum <= 1)
 		{
 			return;
