@@ -243,28 +243,27 @@ namespace Game.Tests
             }
         }
 
-        // The ticker names a notice's machine by its short id (sid 8: TajTreasure): the lobby shows getJackpot's
-        // winner, then getTourNotice's, which the lobby posts with it.
+        // The winner ticker of a machine names a notice's machine by its short id (sid 8: TajTreasure): the lobby's
+        // getJackpot notices, which nothing in the lobby shows, come up once the player is in a machine.
         [Fact]
-        public void TheWinnerTickerShowsTheJackpotAndTournamentWinners()
+        public void TheWinnerTickerShowsTheLobbysJackpotNoticesInTheMachine()
         {
             using (GameRun run = new GameRun())
             {
                 run.Do("wait 6");
                 GameRun.Control.m_DBMgr.m_SettingDB.V_NoviceTips = 1;
-                string screen = run.Do("wait 14", "screen");
+                run.Do("wait 12");
+                Assert.Contains("getJackpot -> replies/getJackpot.xml", run.ServerLog.ToString());
+                Assert.True(GameRun.Control.m_DBMgr.m_MissionDB.F_IfScenceJackPotIndex());
+
+                string screen = run.Do("tap Mission_7", "wait 5", "tap Mission_7", "wait 8", "screen");
 
                 Assert.Contains("JackPotMove/JackPotTween/JackPotStr: Bob won the JACKPOT on TajTreasure!", screen);
                 Assert.Contains("JackPotMove/JackPotTween/JackPotBonus: 50,000 COINS", screen);
-                Assert.Contains("getTourNotice -> replies/getTourNotice.xml", run.ServerLog.ToString());
-
-                screen = run.Do("wait 10", "screen");
-
-                Assert.Contains("JackPotMove/JackPotTween2/JackPotStr2: Ann won the tournament on IcePrincess!", screen);
+                Assert.False(GameRun.Control.m_DBMgr.m_MissionDB.F_IfScenceJackPotIndex());
             }
         }
 
-        // The daily task bar shows while its task has a bonus; a spin that completes it (spin-dailybonus) opens the
         // bonus panel, whose close pays it and hides the bar.
         [Fact]
         public void TheDailyTaskBarHidesOnceItsBonusIsPaid()
