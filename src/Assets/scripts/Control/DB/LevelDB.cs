@@ -1768,6 +1768,10 @@ public class LevelDB: DataBase
 	//每日转盘
 	public void F_GetDailyTruetable()
 	{
+		Hashtable pParam = new Hashtable();
+		pParam.Add("isnew", "1");
+		pParam.Add("stu", "1");
+		m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getPlayerDaily", pParam, new NetManager.RequestCallbackStringTable(GetDailyTruetable_CallBackFirst));
 	}
 	private void GetDailyTruetable_CallBackFirst(string xml)
 	{
@@ -2172,10 +2176,22 @@ public class LevelDB: DataBase
 	//道具
 	public int F_GetmPropNum(int index)
 	{
+		if(m_propList.ContainsKey(index))
+		{
+			return m_propList[index];
+		}
 		return 0;
 	}
 	public void F_SetmPropNum(int index,int num)
 	{
+		if(m_propList.ContainsKey(index))
+		{
+			m_propList[index] += num;
+		}
+		else
+		{
+			m_propList.Add(index,num);
+		}
 	}	
 	public void PropsInfo_CallBack(string xml)
 	{
