@@ -1,7 +1,8 @@
 // Stands in for NGUI 2.x (UITweener): the base of the tweens. While enabled, after its delay, it moves its factor
 // from 0 to 1 over its duration on the engine's clock (or back, when played in reverse), eased by its method, once,
 // looping or ping-ponging by its style, and applies it (OnUpdate). A Once tween that reaches its end applies the end
-// value, calls onFinished and sends callWhenFinished to eventReceiver (the tween as the value), then disables itself.
+// value, calls onFinished and sends callWhenFinished to eventReceiver (the tween as the value), then disables itself. Play,
+// Toggle and Reset steer it (UIButtonTween plays it from a button).
 using System;
 using UnityEngine;
 
@@ -136,6 +137,20 @@ public abstract class UITweener : MonoBehaviour
     {
         mAmountPerDelta = Math.Abs(amountPerDelta);
         if (!forward) mAmountPerDelta = -mAmountPerDelta;
+        enabled = true;
+    }
+
+    // Forward or Reverse: the way it runs (or ran last).
+    public AnimationOrTween.Direction direction
+    {
+        get { return mAmountPerDelta < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; }
+    }
+
+    // Runs the tween the other way: back toward `from` once it has moved, else forward.
+    public void Toggle()
+    {
+        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
+        else mAmountPerDelta = Math.Abs(amountPerDelta);
         enabled = true;
     }
 
