@@ -9,10 +9,6 @@ namespace Game.Tests
     // the machine's getSlotInfo @sh/@gt names, the "speacial" result) and back to the machine with the win.
     public class BonusGameTests
     {
-        static string Shipped(string file)
-        {
-            return File.ReadAllText(Path.Combine(Player.GamePlayer.Root, "stubs", "GameServer", "replies", file));
-        }
 
         // Runs the game until the condition holds, half a second at a time, for at most the given seconds.
         internal static void WaitFor(GameRun run, Func<bool> done, float seconds)
@@ -41,7 +37,7 @@ namespace Game.Tests
         [Fact]
         public void ABonusGameSpinPlaysTheIntroTheBoxesAndAddsTheWin()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Shipped("examples/spin-bonusgame.xml"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Shipped("examples/spin-bonusgame.xml"))))
             {
                 EnterMachine(run, 2);
                 Spin(run);
@@ -80,8 +76,8 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                r.Reply("spin", Shipped("examples/spin-bonusgame.xml"));
-                r.Reply("speacial", Shipped("examples/speacial-noresult.xml"));
+                r.Reply("spin", GameRun.Shipped("examples/spin-bonusgame.xml"));
+                r.Reply("speacial", GameRun.Shipped("examples/speacial-noresult.xml"));
             }))
             {
                 EnterMachine(run, 2);
@@ -107,8 +103,8 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                r.Reply("spin", Shipped("examples/spin-bonusgame.xml"));
-                r.Reply("speacial", Shipped("examples/speacial-picksmutli.xml"));
+                r.Reply("spin", GameRun.Shipped("examples/spin-bonusgame.xml"));
+                r.Reply("speacial", GameRun.Shipped("examples/speacial-picksmutli.xml"));
             }))
             {
                 EnterMachine(run, 7);
@@ -141,8 +137,8 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                r.Reply("spin", Shipped("examples/spin-bonusgame.xml"));
-                r.Reply("speacial", Shipped("examples/speacial-fails.xml"));
+                r.Reply("spin", GameRun.Shipped("examples/spin-bonusgame.xml"));
+                r.Reply("speacial", GameRun.Shipped("examples/speacial-fails.xml"));
             }))
             {
                 EnterMachine(run, 5);
@@ -173,8 +169,8 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                r.Reply("spin", Shipped("examples/spin-bonusgame.xml"));
-                r.Reply("speacial", Shipped("examples/speacial-picksdouble.xml"));
+                r.Reply("spin", GameRun.Shipped("examples/spin-bonusgame.xml"));
+                r.Reply("speacial", GameRun.Shipped("examples/speacial-picksdouble.xml"));
             }))
             {
                 EnterMachine(run, 10);
@@ -208,7 +204,7 @@ namespace Game.Tests
         [Fact]
         public void APickedSpinBonusChipTakesNoSecondPick()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Shipped("examples/spin-spinbonus-pickn.xml"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Shipped("examples/spin-spinbonus-pickn.xml"))))
             {
                 EnterMachine(run, 8);
                 Spin(run);

@@ -8,10 +8,6 @@ namespace Game.Tests
     // activity badges of the Game scene.
     public class DoubleUpTests
     {
-        static string Shipped(string file)
-        {
-            return File.ReadAllText(Path.Combine(Player.GamePlayer.Root, "stubs", "GameServer", "replies", file));
-        }
 
         static void OpenDoubleGame(GameRun run)
         {
@@ -23,7 +19,7 @@ namespace Game.Tests
         [Fact]
         public void AWonCardDoublesTheLastWinAndTheTakeButtonAddsIt()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Shipped("examples/spin-double.xml"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Shipped("examples/spin-double.xml"))))
             {
                 BonusGameTests.EnterMachine(run, 6);
                 OpenDoubleGame(run);
@@ -55,7 +51,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                r.Reply("spin", Shipped("examples/spin-double.xml"));
+                r.Reply("spin", GameRun.Shipped("examples/spin-double.xml"));
                 r.Reply("wm", "<root></root>");
             }))
             {
@@ -81,7 +77,7 @@ namespace Game.Tests
         public void TheDoubleActivityBadgesCountDownAndHideWhenTheirTimeEnds()
         {
             using (GameRun run = new GameRun(r => r.Reply("getActivities",
-                Shipped("examples/getActivities-double.xml").Replace("time=\"7200\"", "time=\"20\""))))
+                GameRun.Shipped("examples/getActivities-double.xml").Replace("time=\"7200\"", "time=\"20\""))))
             {
                 BonusGameTests.EnterMachine(run, 6);
                 // each badge shows its countdown and its title in turn, 3 s each

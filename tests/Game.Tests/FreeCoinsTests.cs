@@ -10,21 +10,10 @@ namespace Game.Tests
     {
         static LevelDB LvDB { get { return GameRun.Control.m_DBMgr.m_LvDB; } }
 
-        static string Example(string name)
-        {
-            return File.ReadAllText(Path.Combine(Player.GamePlayer.Root, "stubs", "GameServer", "replies", "examples", name + ".xml"));
-        }
-
-        // A player past the tutorial (the login's guide switch), so the lobby shows its daily popups.
-        static void PastTheTutorial(GameRun run)
-        {
-            run.Edit("loading2", "theme=\"0\"", "theme=\"0\" guide=\"1\"");
-        }
-
         [Fact]
         public void TheHourlyBonusAddsTheClaimedCoins()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -43,7 +32,7 @@ namespace Game.Tests
         [Fact]
         public void AClaimWithoutBonusShowsTheErrorAndAddsNothing()
         {
-            using (GameRun run = new GameRun(r => { PastTheTutorial(r); r.Reply("getSlotClaim", Example("getSlotClaim-nobonus")); }))
+            using (GameRun run = new GameRun(r => { GameRun.PastTheTutorial(r); r.Reply("getSlotClaim", GameRun.Example("getSlotClaim-nobonus")); }))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -71,9 +60,9 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                PastTheTutorial(r);
-                r.Reply("getSlotDynamicInfo", Example("getSlotDynamicInfo-megawheel"));
-                r.Reply("getSlotClaim", Example("getSlotClaim-megawheel"));
+                GameRun.PastTheTutorial(r);
+                r.Reply("getSlotDynamicInfo", GameRun.Example("getSlotDynamicInfo-megawheel"));
+                r.Reply("getSlotClaim", GameRun.Example("getSlotClaim-megawheel"));
             }))
             {
                 run.Do("wait 6");
@@ -106,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void TheDailyTurntableSpinsForTheDayBonus()
         {
-            using (GameRun run = new GameRun(r => { PastTheTutorial(r); r.Reply("getPlayerDaily", Example("getPlayerDaily-turntable")); }))
+            using (GameRun run = new GameRun(r => { GameRun.PastTheTutorial(r); r.Reply("getPlayerDaily", GameRun.Example("getPlayerDaily-turntable")); }))
             {
                 run.Do("wait 1");
                 GameRun.Control.m_DBMgr.m_SettingDB.V_IfNoviceTipsThird = 1; // a returning player: the lobby's tutorial is done
@@ -120,7 +109,7 @@ namespace Game.Tests
                 Assert.True(wheel.SpinBox.enabled);
                 Assert.False(wheel.m_IfStartRotation);
 
-                run.Reply("getPlayerDaily", Example("getPlayerDaily-turntable"));
+                run.Reply("getPlayerDaily", GameRun.Example("getPlayerDaily-turntable"));
                 screen = run.Do("tap OnClickSpin", "wait 16", "screen");
                 Assert.Matches("(?m)^getPlayerDaily (isnew=1 stu=1|stu=1 isnew=1) ", run.ServerLog.ToString());
                 Assert.Contains("DailyTurntable(Clone)/AllBonusText: 7,500", screen);
@@ -138,7 +127,7 @@ namespace Game.Tests
         [Fact]
         public void TheSignInCalendarPaysTodaysCoins()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -180,7 +169,7 @@ namespace Game.Tests
         [Fact]
         public void AFacebookBonusLinkPaysItsCoins()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -210,10 +199,10 @@ namespace Game.Tests
             const string cards = "<cards><card id=\"1001\" bonus=\"10000\" diam=\"100\" duration=\"30\"/><card id=\"1002\" bonus=\"30000\" diam=\"250\" duration=\"30\"/><card id=\"1003\" bonus=\"80000\" diam=\"600\" duration=\"30\"/></cards>";
             using (GameRun run = new GameRun(r =>
             {
-                PastTheTutorial(r);
-                r.Reply("getActivities", Example("getActivities-offers"));
+                GameRun.PastTheTutorial(r);
+                r.Reply("getActivities", GameRun.Example("getActivities-offers"));
                 r.Reply("getCard", "<root><player diam=\"300\" bonus=\"0\" gold=\"50000\"/>" + cards + "</root>");
-                WithImages(r);
+                GameRun.WithImages(r);
             }))
             {
                 run.Do("wait 7", "tap OnClickClose", "wait 1");
@@ -246,7 +235,7 @@ namespace Game.Tests
         [Fact]
         public void TheGrowthFundIsBoughtWithDiamondsAndPaysItsDay()
         {
-            using (GameRun run = new GameRun(r => { PastTheTutorial(r); r.Reply("getActivities", Example("getActivities-offers")); WithImages(r); }))
+            using (GameRun run = new GameRun(r => { GameRun.PastTheTutorial(r); r.Reply("getActivities", GameRun.Example("getActivities-offers")); GameRun.WithImages(r); }))
             {
                 run.Do("wait 7", "tap OnClickClose", "wait 1");
                 GameRun.Find("Camera/ActivityWindow").GetComponent<ActivityWindow_pre>().MovePoint(3); // the fund's banner
@@ -255,13 +244,13 @@ namespace Game.Tests
                 Assert.Contains("FundInfo(Clone)/BeforeBuyCoins4: 200000", screen);
 
                 LvDB.F_SetPlayerDiam(500); // diamonds bought before
-                run.Reply("getFund", Example("getFund-bought"));
+                run.Reply("getFund", GameRun.Example("getFund-bought"));
                 run.Do("tap OnClickBuy", "wait 1");
                 Assert.Matches("(?m)^getFund (?=.*action=0)(?=.*fund=1003)", run.ServerLog.ToString());
                 Assert.Equal(200, LvDB.V_GetNowDaim);
                 Assert.NotNull(GameRun.Find("Camera/alertCamera/FundInfo(Clone)/AfterBuy"));
 
-                run.Reply("getFund", Example("getFund-bought").Replace("<fund>", "<fund><rewards gold=\"90000\" diam=\"205\" props=\"1001*1,1002*1\"/>").Replace("collects=\"\"", "collects=\"0\""));
+                run.Reply("getFund", GameRun.Example("getFund-bought").Replace("<fund>", "<fund><rewards gold=\"90000\" diam=\"205\" props=\"1001*1,1002*1\"/>").Replace("collects=\"\"", "collects=\"0\""));
                 run.Do("tap OnClickCollect1", "wait 1");
                 Assert.Matches("(?m)^getFund (?=.*action=1)(?=.*fund=1003)", run.ServerLog.ToString());
                 Assert.Equal(90000, LvDB.V_GetNowPoint);
@@ -277,7 +266,7 @@ namespace Game.Tests
         [Fact]
         public void RatingTheGamePaysTheRateBonusOnce()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -307,7 +296,7 @@ namespace Game.Tests
         [Fact]
         public void TheCoinsTrackerListsWhereCoinsCameFrom()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 string screen = run.Do("wait 6", "tap Mission_0", "wait 12", "tap OnClickTrack", "wait 1", "screen");
 
@@ -325,7 +314,7 @@ namespace Game.Tests
         [Fact]
         public void APromotedAppsDownloadBonusIsPaidOnlyOnceInstalled()
         {
-            using (GameRun run = new GameRun(r => { PastTheTutorial(r); r.Reply("getActivities", Example("getActivities-offers")); WithImages(r); }))
+            using (GameRun run = new GameRun(r => { GameRun.PastTheTutorial(r); r.Reply("getActivities", GameRun.Example("getActivities-offers")); GameRun.WithImages(r); }))
             {
                 run.Do("wait 7", "tap OnClickClose", "wait 1");
                 GameRun.Find("Camera/ActivityWindow").GetComponent<ActivityWindow_pre>().MovePoint(4); // the app's banner
@@ -346,12 +335,5 @@ namespace Game.Tests
             }
         }
 
-        static void WithImages(GameRun run)
-        {
-            string img = Path.Combine(run.Folder, "img");
-            Directory.CreateDirectory(img);
-            foreach (string f in Directory.GetFiles(Path.Combine(Player.GamePlayer.Root, "stubs", "GameServer", "img")))
-                File.Copy(f, Path.Combine(img, Path.GetFileName(f)));
-        }
     }
 }

@@ -23,13 +23,31 @@ namespace Game.Tests
         public GameRun(Action<GameRun> prepare = null)
         {
             Directory.CreateDirectory(Replies);
-            foreach (string f in Directory.GetFiles(Path.Combine(GamePlayer.Root, "stubs", "GameServer", "replies")))
+            foreach (string f in Directory.GetFiles(ShippedReplies))
                 File.Copy(f, Path.Combine(Replies, Path.GetFileName(f)));
             if (prepare != null) prepare(this);
             Start();
         }
 
         public void Start() { Player.Start(Data, 0, Replies, ServerLog); }
+
+        static string ShippedReplies { get { return Path.Combine(GamePlayer.Root, "stubs", "GameServer", "replies"); } }
+
+        // A shipped reply file, or one of the shipped examples (replies/examples/<name>.xml).
+        public static string Shipped(string file) { return File.ReadAllText(Path.Combine(ShippedReplies, file)); }
+        public static string Example(string name) { return Shipped(Path.Combine("examples", name + ".xml")); }
+
+        // A player past the tutorial (the login's guide switch), so the lobby shows its daily popups.
+        public static void PastTheTutorial(GameRun run) { run.Edit("loading2", "theme=\"0\"", "theme=\"0\" guide=\"1\""); }
+
+        // The blank images the replies name, served beside the test's replies folder.
+        public static void WithImages(GameRun run)
+        {
+            string img = Path.Combine(run.Folder, "img");
+            Directory.CreateDirectory(img);
+            foreach (string f in Directory.GetFiles(Path.Combine(GamePlayer.Root, "stubs", "GameServer", "img")))
+                File.Copy(f, Path.Combine(img, Path.GetFileName(f)));
+        }
 
         // A second start on the same data folder, as the player starts the game again.
         public void Restart()

@@ -9,11 +9,6 @@ namespace Game.Tests
     // Jobs 8 and 9: the jackpots and the collect bars of the demo machines, from the lobby through their spins.
     public class JackpotBarsTests
     {
-        static string Example(string name)
-        {
-            return File.ReadAllText(Path.Combine(GamePlayer.Root, "stubs", "GameServer", "replies", "examples", name + ".xml"));
-        }
-
         static SlotsMachineDB Slots { get { return GameRun.Control.m_DBMgr.m_slotsDB; } }
 
         // Into a machine of the lobby (Mission_N, twice: its pack downloads first), past the tutorial's own spin.
@@ -34,7 +29,7 @@ namespace Game.Tests
         [Fact]
         public void AJackpotWinIsPaidThroughItsBonusPanel()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Example("spin-jackpot"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Example("spin-jackpot"))))
             {
                 Enter(run, "Mission_3", 14);
                 string screen = Spin(run, 13);
@@ -57,7 +52,7 @@ namespace Game.Tests
         [Fact]
         public void CollectedDragonsFillTheirCountersAndPayTheBonus()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Example("spin-dragons"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Example("spin-dragons"))))
             {
                 Enter(run, "Mission_6");
                 string screen = run.Screen();
@@ -132,7 +127,7 @@ namespace Game.Tests
                 GameRun.Control.m_DBMgr.m_SettingDB.V_NoviceTips = 1;
                 MissionDB.MissionInfo mission = GameRun.Control.m_DBMgr.m_MissionDB.F_GetChapterInfoByName("FairyForest");
                 Slots.F_InitSlots(mission);
-                string spin = Example("spin-collecticonjackpot");
+                string spin = GameRun.Example("spin-collecticonjackpot");
 
                 run.Reply("spin", spin.Replace("_1100_0_6,8\"", "_1100_0\""));
                 Slots.F_RandFromServer();
@@ -167,7 +162,7 @@ namespace Game.Tests
         [Fact]
         public void AOnceJackpotRewardHoldsTheNextSpinUntilItsPanelPays()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Example("spin-oncejackpot"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Example("spin-oncejackpot"))))
             {
                 Enter(run, "Mission_6");
                 Assert.Contains("OnceJackpotBarObj/GrandLab: 20,000", run.Screen());
@@ -194,7 +189,7 @@ namespace Game.Tests
         [Fact]
         public void TheMoveBarsPickGamePaysThroughItsWinStep()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Example("spin-movebar-minigame"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Example("spin-movebar-minigame"))))
             {
                 Enter(run, "Mission_3", 14);
                 string screen = Spin(run, 8);
@@ -221,7 +216,7 @@ namespace Game.Tests
         [Fact]
         public void TheTimedTaskBarCountsDownAndShowsItsExpiredState()
         {
-            string running = Example("spin-timebar").Replace("48:3600_21_20_20_1000_200_800", "48:3600_21_5_20");
+            string running = GameRun.Example("spin-timebar").Replace("48:3600_21_20_20_1000_200_800", "48:3600_21_5_20");
             using (GameRun run = new GameRun(r => r.Reply("spin", running)))
             {
                 Enter(run, "Mission_5");
@@ -233,7 +228,7 @@ namespace Game.Tests
                 Assert.Contains("TimeBarObj/TimeBarType1/TimeBarTypeLab1: Win 20 times to get the bonus", screen);
                 Assert.True(bar.TimeTrue[0].activeSelf);
 
-                run.Reply("spin", Example("spin-timebar-expired"));
+                run.Reply("spin", GameRun.Example("spin-timebar-expired"));
                 screen = Spin(run, 8);
 
                 Assert.DoesNotContain("TimeBarTimeLab", screen);
@@ -268,7 +263,7 @@ namespace Game.Tests
         [Fact]
         public void TheDailyTaskBarHidesOnceItsBonusIsPaid()
         {
-            using (GameRun run = new GameRun(r => r.Reply("spin", Example("spin-dailybonus"))))
+            using (GameRun run = new GameRun(r => r.Reply("spin", GameRun.Example("spin-dailybonus"))))
             {
                 Enter(run, "Mission_7");
                 Assert.Contains("DailyBar/MainObj/DailyBarTex: 0/50", run.Screen());

@@ -12,25 +12,6 @@ namespace Game.Tests
         static LevelDB LvDB { get { return GameRun.Control.m_DBMgr.m_LvDB; } }
         static SettingDB Settings { get { return GameRun.Control.m_DBMgr.m_SettingDB; } }
 
-        static void PastTheTutorial(GameRun run)
-        {
-            run.Edit("loading2", "theme=\"0\"", "theme=\"0\" guide=\"1\"");
-        }
-
-        static string Example(string name)
-        {
-            return File.ReadAllText(Path.Combine(Player.GamePlayer.Root, "stubs", "GameServer", "replies", "examples", name + ".xml"));
-        }
-
-        // The blank images the shipped replies name, beside the test's replies folder as beside the shipped one.
-        static void WithImages(GameRun run)
-        {
-            string img = Path.Combine(run.Folder, "img");
-            Directory.CreateDirectory(img);
-            foreach (string f in Directory.GetFiles(Path.Combine(Player.GamePlayer.Root, "stubs", "GameServer", "img")))
-                File.Copy(f, Path.Combine(img, Path.GetFileName(f)));
-        }
-
         static int Posts(GameRun run, string action)
         {
             return Regex.Matches(run.ServerLog.ToString(), "^" + action + " ", RegexOptions.Multiline).Count;
@@ -43,7 +24,7 @@ namespace Game.Tests
         [Fact]
         public void AnUnpaidPackFromTheShopAddsNothing()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -71,7 +52,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                PastTheTutorial(r);
+                GameRun.PastTheTutorial(r);
                 r.Reply("getPayVerify", "<root><result gold=\"12000\" plg=\"62000\" isSuc=\"0\" vipbonus=\"2000\" isFirst=\"0\"/>"
                     + "<vip vipid=\"0\" vipvalue=\"10,0.05,0.1,0.1\" nextvip=\"100,0.1,0.2,0.2\" vipadd=\"5\" isvip=\"0\"/></root>");
             }))
@@ -96,7 +77,7 @@ namespace Game.Tests
         [Fact]
         public void AnEmptyVerifyReplyKeepsThePurchaseForTheNextStart()
         {
-            using (GameRun run = new GameRun(r => { PastTheTutorial(r); r.Reply("getPayVerify", "<root></root>"); }))
+            using (GameRun run = new GameRun(r => { GameRun.PastTheTutorial(r); r.Reply("getPayVerify", "<root></root>"); }))
             {
                 run.Do("wait 6", "tap OnClickBuy", "wait 1");
                 AndroidDevice.PurchasesPaid = true;
@@ -129,7 +110,7 @@ namespace Game.Tests
         [Fact]
         public void PropsBoughtWithDiamondsShowInTheMachine()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 LvDB.F_SetPlayerDiam(100); // diamonds bought before
@@ -157,7 +138,7 @@ namespace Game.Tests
         [Fact]
         public void ThePiggyBankIsBoughtOnlyWhenPaid()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -188,9 +169,9 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                PastTheTutorial(r);
+                GameRun.PastTheTutorial(r);
                 r.Edit("getSlotClaim", "</root>", "<ract type=\"4\"/></root>");
-                WithImages(r);
+                GameRun.WithImages(r);
             }))
             {
                 run.Do("wait 6");
@@ -215,10 +196,10 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                r.Reply("loading2", Example("loading2-firstpurchase"));
-                PastTheTutorial(r);
-                r.Reply("getActivities", Example("getActivities-offers"));
-                WithImages(r);
+                r.Reply("loading2", GameRun.Example("loading2-firstpurchase"));
+                GameRun.PastTheTutorial(r);
+                r.Reply("getActivities", GameRun.Example("getActivities-offers"));
+                GameRun.WithImages(r);
             }))
             {
                 run.Do("wait 7");
@@ -240,7 +221,7 @@ namespace Game.Tests
         [Fact]
         public void TheShopsFreeCoinsAreCollected()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 6");
                 long before = LvDB.V_GetNowPoint;
@@ -259,9 +240,9 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                PastTheTutorial(r);
-                r.Reply("getActivities", Example("getActivities-offers"));
-                WithImages(r);
+                GameRun.PastTheTutorial(r);
+                r.Reply("getActivities", GameRun.Example("getActivities-offers"));
+                GameRun.WithImages(r);
             }))
             {
                 run.Do("wait 7", "tap OnClickClose", "wait 10");

@@ -8,18 +8,13 @@ namespace Game.Tests
     {
         static LevelDB LvDB { get { return GameRun.Control.m_DBMgr.m_LvDB; } }
 
-        static void PastTheTutorial(GameRun run)
-        {
-            run.Edit("loading2", "theme=\"0\"", "theme=\"0\" guide=\"1\"");
-        }
-
         // Unity Ads (getAds names no Vungle app): the lobby's chest shows SpeedUp once the ad is ready; its video ends
         // on the success panel, whose Collect posts getAdBonus and adds getAds' video@bonus; the popup closes 4 s later
         // and the chest asks getAds again.
         [Fact]
         public void TheLobbyChestPlaysAVideoForItsCoins()
         {
-            using (GameRun run = new GameRun(PastTheTutorial))
+            using (GameRun run = new GameRun(GameRun.PastTheTutorial))
             {
                 run.Do("wait 20");
                 Assert.True(GameRun.Find("Camera/VideoCoins/SpeedUp") != null);
@@ -46,7 +41,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                PastTheTutorial(r);
+                GameRun.PastTheTutorial(r);
                 r.Reply("getAds", "<root><sceneChangeAd advertiser=\"vungle_app1\" rate=\"0\"/><video isAd=\"1\" type=\"2\" bonus=\"800\" advertiser=\"vungle_app1\"/><moregames/></root>");
             }))
             {
@@ -68,7 +63,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun(r =>
             {
-                PastTheTutorial(r);
+                GameRun.PastTheTutorial(r);
                 r.Reply("getAds", "<root><sceneChangeAd advertiser=\"unity\" rate=\"0\"/><video isAd=\"1\" type=\"1\" bonus=\"500\" advertiser=\"unity\" tipsTitle=\"Install and open\" tipsContent=\"Install the app to get coins\"/><moregames/></root>");
             }))
             {
