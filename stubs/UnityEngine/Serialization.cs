@@ -23,7 +23,7 @@ namespace UnityEngine
             if (source == null)
             {
                 Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, new Dictionary<object, object>(), true);
+                CopyFields(original, copy, new Dictionary<object, object>());
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
@@ -32,7 +32,7 @@ namespace UnityEngine
             {
                 GameObject r = CopyTree(source, null, map);
                 foreach (KeyValuePair<object, object> pair in map.ToList())
-                    if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map, false);
+                    if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
                 return r;
             });
             root.name = source.name + "(Clone)";
@@ -76,7 +76,7 @@ namespace UnityEngine
             }
         }
 
-        static void CopyFields(object source, object target, Dictionary<object, object> map, bool all)
+        static void CopyFields(object source, object target, Dictionary<object, object> map)
         {
             foreach (FieldInfo f in Serialized(source.GetType()))
             {
@@ -122,7 +122,7 @@ namespace UnityEngine
             if (t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !(v is IDictionary) && t.GetConstructor(Type.EmptyTypes) != null)
             {
                 object copy = Activator.CreateInstance(t);
-                CopyFields(v, copy, map, false);
+                CopyFields(v, copy, map);
                 return copy;
             }
             return Skip;
