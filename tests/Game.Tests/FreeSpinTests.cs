@@ -14,7 +14,7 @@ namespace Game.Tests
         internal static void Enter(GameRun run, string mission)
         {
             SpinTests.EnterMachine(run, mission, true);
-            if (mission == FairyCrystal) run.Do("tap SetBetClick0", "wait 6");
+            if (mission == FairyCrystal) run.Do("tap ClickBet0", "wait 6");
         }
 
         internal static void OpenThreePanda(GameRun run)

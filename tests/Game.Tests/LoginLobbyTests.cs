@@ -200,8 +200,8 @@ namespace Game.Tests
         }
 
         // Job 3: a machine's pack downloads on the first tap; the second enters through the "test" scene to the
-        // loading screen with its bet buttons; a bet opens "Game" with the pack loaded; back goes to the lobby and
-        // unloads the pack.
+        // loading screen with its bet buttons; a locked bet's cover takes its tap and shows its level, an open bet opens
+        // "Game" with the pack loaded; back goes to the lobby and unloads the pack.
         [Fact]
         public void AMachineDownloadsThenEntersAtTheChosenBetAndBackUnloadsItsPack()
         {
@@ -219,7 +219,8 @@ namespace Game.Tests
                 Assert.Contains("label  DataMgr/LoadingObj/LoadingObjFather/NewLoadingResBag/Lock3/Level: 5", screen);
                 Assert.True(GameRun.Control.m_ResHelper.F_IsLoadResPack("FairyCrystal"));
 
-                run.Do("tap SetBetClick1", "wait 8");
+                Assert.Contains("NewLoadingResBag/Unlock3: UNLOCKS AT LEVEL 5", run.Do("tap ClickBet3", "wait 1", "screen"));
+                run.Do("tap ClickBet1", "wait 8");
 
                 Assert.Equal("Game", Application.loadedLevelName);
                 Assert.Equal("FairyCrystal", GameRun.Control.m_DBMgr.m_slotsDB.V_NowMission.name);

@@ -18,7 +18,8 @@ namespace Game.Tests
 
         // The job from the start: the lobby's ranking button opens the week's Top 100 of the first tab (ranking type 2):
         // the rows, the own row without a bonus (its button hidden, its description shown: the harmless mistake) and the
-        // week's countdown; another tab asks its type, and a reply for another type than the one asked is left aside.
+        // week's countdown; another tab asks its type, and a reply for another type than the one asked is left aside; the
+        // own row's bonus is on its button, so the month's own row without bonus shows none.
         [Fact]
         public void TheTop100ShowsTheWeekAndTheOwnRowWithItsBonusOrDescription()
         {
@@ -39,12 +40,15 @@ namespace Game.Tests
 
                 run.Edit("ranking", "<week type=\"2\"", "<week type=\"1\"");
                 run.Edit("ranking", "desc=\"Keep spinning\"", "bonus=\"5000\"");
+                run.Edit("ranking", "<month leftTime=\"86400\"/>", "<month leftTime=\"86400\"><r myself=\"1\" rank=\"40\" fb=\"0\" score=\"750\" p_name=\"Guest\" desc=\"Spin more\"/></month>");
                 run.Do("tap OnClickTop2", "wait 1");
                 screen = run.Screen();
                 Assert.Contains("ranking type=1 ", Social.Posts(run, "ranking")[1]);
-                Assert.Contains(Top + "TopSelf/UserBonus: $5,000", screen);
-                Assert.NotNull(GameRun.Find(Top + "TopSelf/Btn"));
+                Assert.Contains(Top + "TopSelf/Btn/UserBonus: $5,000", screen);
                 Assert.DoesNotContain("BtnNoneLab", screen);
+                screen = run.Do("tap OnClickMonth", "wait 1", "screen");
+                Assert.Contains(Top + "TopSelf/BtnNoneLab: Spin more", screen);
+                Assert.DoesNotContain("UserBonus", screen);
 
                 run.Do("tap OnClickTop3", "wait 1");
                 Assert.Contains("ranking type=3 ", Social.Posts(run, "ranking")[2]);
