@@ -70,9 +70,13 @@ namespace Player
             switch (words[0])
             {
                 case "wait":
-                    Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                    float seconds;
+                    if (words.Length < 2 || !float.TryParse(words[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                        return "wait needs a number of seconds (wait SECONDS)\n";
+                    Engine.Run(seconds);
                     return "";
                 case "tap":
+                    if (words.Length < 2) return "tap needs a name (tap NAME)\n";
                     return Tap(words[1], words.Length > 2 ? words[2] : null);
                 case "screen":
                     return Screen();
