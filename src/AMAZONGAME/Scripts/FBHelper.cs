@@ -410,6 +410,7 @@ public class FBHelper : ViewBase
     NetManager.RequestCallbackStringTable NickNameCompleteCallBack;
     private void JustMe_Callback(FBResult result)
     {
+        bool wasWaiting = m_StartNick;
         m_StartNick = false;
 
         if (result.Error != null)
@@ -433,7 +434,7 @@ public class FBHelper : ViewBase
             m_ControlMgr.m_DBMgr.m_SettingDB.V_FBNickName = m_ControlMgr.m_DBMgr.m_LvDB.V_UserNickName;
             m_ControlMgr.m_DBMgr.m_LvDB.V_FBHeadImgAddress = result.Text;
         }
-        if (NickNameCompleteCallBack != null)
+        if (wasWaiting && NickNameCompleteCallBack != null)
         {
             NickNameCompleteCallBack.Invoke(string.Empty);
         }
