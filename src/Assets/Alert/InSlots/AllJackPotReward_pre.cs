@@ -121,6 +121,9 @@ public class AllJackPotReward_pre : ViewBase, AlertHandler, EventHandler
 		if (m_EffSource != null) {
 			m_EffSource.Stop ();
 		}
+		if (BGAudioSource != null) {
+			BGAudioSource.Stop ();
+		}
 		if (m_WaitTime_f) {
 			m_WaitTime_f = false;	
 			WinBouns_Lab.text = ((int)m_WinBouns).ToString("n0");
@@ -263,6 +266,9 @@ public class AllJackPotReward_pre : ViewBase, AlertHandler, EventHandler
 			m_DelayGo4 += Time.deltaTime;
 			if (m_DelayGo4 > m_DelayTime4) {
 				m_IfDelay4 = false;
+				if (BGAudioSource != null) {
+					BGAudioSource.Stop ();
+				}
 				UnregisterObjEvent(this);
 				m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo,string.Empty,string.Empty);
 			}				
