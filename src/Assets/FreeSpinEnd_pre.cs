@@ -38,14 +38,14 @@ public class FreeSpinEnd_pre : ViewBase, AlertHandler ,EventHandler
 			
 			string StartEffListIndex = index + "_FreeSpinEndPrefab";
 			
-			if (Resources.Load("FreeSpinResources/FreeSpinEndPrefab/" + StartEffListIndex)) {
+			if (StartEffList.Length > index && Resources.Load("FreeSpinResources/FreeSpinEndPrefab/" + StartEffListIndex)) {
 				StartEffList[index] = Resources.Load("FreeSpinResources/FreeSpinEndPrefab/" + StartEffListIndex) as GameObject;
-			} else {
+			} else if (StartEffList.Length > index) {
 				StartEffList[index] = null;
 			}
 			
 			
-			if (StartEffList[index] != null) {
+			if (StartEffList.Length > index && StartEffList[index] != null) {
 				
 				if (StartEffList.Length > index) {
 					m_ControlMgr.m_AlertMgr.F_SetAlertBackAlpha(0.3f);
