@@ -731,7 +731,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
 			if (BoxEffList4_5.Length > ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType && BoxEffList4_5[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType] != null)
 			{
 				string text2 = ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType + "_4_5TBbiankuang";
-				BoxEffList[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType] = Resources.Load("TBbiankuang/4_5/" + text2) as GameObject;
+				BoxEffList4_5[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType] = Resources.Load("TBbiankuang/4_5/" + text2) as GameObject;
 				gameObject = (GameObject)UnityEngine.Object.Instantiate(BoxEffList4_5[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType]);
 			}
 			else
@@ -755,7 +755,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
 		else if (BoxEffList5_5.Length > ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType && BoxEffList5_5[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType] != null)
 		{
 			string text4 = ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType + "_5_5TBbiankuang";
-			BoxEffList[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType] = Resources.Load("TBbiankuang/5_5/" + text4) as GameObject;
+			BoxEffList5_5[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType] = Resources.Load("TBbiankuang/5_5/" + text4) as GameObject;
 			gameObject = (GameObject)UnityEngine.Object.Instantiate(BoxEffList5_5[ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_BoxAnimType]);
 		}
 		else
