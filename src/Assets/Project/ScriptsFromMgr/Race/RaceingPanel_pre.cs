@@ -135,6 +135,7 @@ public class RaceingPanel_pre : ViewBase, EventHandler
     {
         if (EventId == EM_GAMEEVENT.StartSpin)
         {
+            m_IsCanGoBackHome = false;
         }
         else if (EventId == EM_GAMEEVENT.RaceInfoChange)
         {
