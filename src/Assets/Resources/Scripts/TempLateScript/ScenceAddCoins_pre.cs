@@ -49,6 +49,7 @@ public class ScenceAddCoins_pre : ViewBase
             if (m_LifeTimeGoing > m_LifeTime)
             {
                 m_IfLifeTime = false;
+                m_LifeTimeGoing = 0f;
                 Destroy(m_CoinEff.gameObject);
             }
         }
