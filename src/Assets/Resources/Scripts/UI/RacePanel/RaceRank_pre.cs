@@ -41,10 +41,11 @@ public class RaceRank_pre : ViewBase {
 			}
 			
 		}
-		else if(m_NeedShowNum==m_RankList.Count)
+		if(m_NeedShowNum<=m_RankList.Count)
 		{
 			for(int i=0;i<m_NeedShowNum;i++)
 			{
+				m_RankList[i].gameObject.SetActive(true);
 				m_RankList[i].F_InitRankBox(i);
 			}
 			CheckCanDragItem();
