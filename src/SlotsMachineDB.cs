@@ -441,6 +441,7 @@ public partial class SlotsMachineDB : DataBase
 						m_winLine.Add(int.Parse(templinestr[0]));
 						m_winPoint.Add(int.Parse(templinestr[1]));
 						m_winNum.Add(int.Parse(templinestr[2]));
+						m_winLineList.Add(string.Empty);
 						
 						if(templinestr.Length > 3)
 						{

@@ -428,7 +428,7 @@ public partial class SlotsMachineDB:DataBase
 	private void ChangeResultForBigIcon2(int row,int LongStart,int RowIconStart){
 		int bigIcon = F_GetExitsBigIconByRow(row);
 		
-		int result = m_IconEachRow[row]-LongStart-1;
+		int result = m_IconEachRow[row]*2-LongStart;
 		
 		if(LongStart<m_IconEachRow[row]){
 			for(int i =0;i<=LongStart;i++){
