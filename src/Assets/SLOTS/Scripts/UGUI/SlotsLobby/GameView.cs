@@ -184,6 +184,11 @@ public class GameView : ViewBase, EventHandler
 					DownLoadNextLevel();
 				}
             }
+            else
+            {
+                ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.V_NextOpenMission.RemoveAt(0);
+                DownLoadNextLevel();
+            }
         }
     }
 	#endregion
