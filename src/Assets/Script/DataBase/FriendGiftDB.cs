@@ -240,6 +240,7 @@ public class FriendGiftDB : DataBase
 		XmlNodeList nodeList = m_xmlDoc.SelectNodes("root/win");
 		if(nodeList != null)
 		{
+			m_ifGetFBInviteInfo = false;
 			if(nodeList.Count > 0)
 			{
 				for(int i = 0;i < nodeList.Count;i++)
