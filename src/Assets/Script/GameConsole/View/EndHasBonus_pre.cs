@@ -564,6 +564,10 @@ public class EndHasBonus_pre : ViewBase, AlertHandler, EventHandler
 
     private void EndOpenShop(bool IfShop)
     {
+        if (m_IfDelay3 || m_IfDelayTop)
+        {
+            return;
+        }
         m_IfShop = IfShop;
         
         m_IfDelay3 = true;
