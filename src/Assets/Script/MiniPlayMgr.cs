@@ -118,9 +118,9 @@ public class MiniPlayMgr : ViewBase {
     }
 
     void ShowGameInfo() {
-        m_AllScoreScr.F_ChangeToValue(m_allScore);
-        m_AddMutilScr.F_ChangeToValue(m_addMulit);
-        m_LastStepScr.F_ShowLastPickNum(m_lastStep);
+        if (m_AllScoreScr != null) m_AllScoreScr.F_ChangeToValue(m_allScore);
+        if (m_AddMutilScr != null) m_AddMutilScr.F_ChangeToValue(m_addMulit);
+        if (m_LastStepScr != null) m_LastStepScr.F_ShowLastPickNum(m_lastStep);
     }
 
     void OpenAllCloseBox() {
