@@ -299,10 +299,9 @@ namespace Game.Tests
             }
         }
 
-        // The movie popup, as the code has it: its Start closes it first (the caller hears forgo at once, the 3x3
-        // block's spin goes on), so the movie itself never runs.
+        // The movie popup plays its movie; at the movie's end it closes and the caller hears forgo, once.
         [Fact]
-        public void TheMoviePopupClosesAtOnceAndHandsBackToItsCaller()
+        public void TheMoviePopupPlaysItsMovieThenHandsBackToItsCaller()
         {
             using (GameRun run = new GameRun())
             {
@@ -312,11 +311,12 @@ namespace Game.Tests
                 GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PlayGameMovie, "", caller.gameObject, "OnClosed");
 
                 run.Do("wait 0.1");
+                Assert.Empty(caller.Closed);
+                Assert.NotNull(GameRun.Find("PlayGameMovie(Clone)"));
+                run.Do("wait 4");
                 Assert.Equal(new[] { EM_AlertRetVal.forgo }, caller.Closed);
                 Assert.Null(GameRun.Find("PlayGameMovie(Clone)"));
                 Assert.False(GameRun.Control.m_AlertMgr.F_IsHasAlert());
-                run.Do("wait 4");
-                Assert.Single(caller.Closed);
                 Assert.Equal(0, Engine.ExceptionCount);
             }
         }

@@ -16,7 +16,6 @@ public class PlayGameMovie_pre : ViewBase, AlertHandler, EventHandler {
     }
     public void F_ClosedAlert() { Close(); }
     void Start() {
-        Close();
         this.RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
         this.PlayMovie.OnEnd += new MediaPlayerCtrl.VideoEnd(OnPlayFinished);
         ChangeRim();
