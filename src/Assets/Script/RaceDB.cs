@@ -802,6 +802,9 @@ public class RaceDB : DataBase
                 {
                     tempRaceInfo.m_isOnlyRank = false;
                 }
+            }
+            if (tempRaceInfo.m_isHaveRankBonus)
+            {
                 m_raceEndInfo.Add(tempRaceInfo);
                 m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ScenceViewRace);
             }
@@ -910,6 +913,9 @@ public class RaceDB : DataBase
                 {
                     tempRaceInfo.m_isOnlyRank = false;
                 }
+            }
+            if (tempRaceInfo.m_isHaveRankBonus)
+            {
                 m_raceEndInfo.Add(tempRaceInfo);
             }
         }
