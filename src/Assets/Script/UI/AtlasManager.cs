@@ -89,6 +89,11 @@ public class AtlasManager : ViewBase
             if (!F_IsImgInResDic(ImagePath, SpriteName))
             {
                 Texture2D LoadPng = GetPngTexture(ImagePath);
+                if (LoadPng == null)
+                {
+                    Debug.LogError("没有找到指定资源，无法创建图像,图像路径：" + ImagePath);
+                    return;
+                }
                 CreatRes(ImagePath, LoadPng, SpriteName, ImageRect, TagetName);
             }
             //查找后应用渲染实例
@@ -413,7 +418,8 @@ public class AtlasManager : ViewBase
     public void F_ChangeImageAtlasFromWeb(UISprite Image, string Url, string SpriteName = "AllPngWH")
     {
         string FilePathName = Url.Substring(Url.LastIndexOf('/'));
-        FilePathName = FilePathName.Substring(1, FilePathName.LastIndexOf('.') - 1);
+        int DotIndex = FilePathName.LastIndexOf('.');
+        FilePathName = FilePathName.Substring(1, (DotIndex > 0 ? DotIndex : FilePathName.Length) - 1);
         FilePathName = "web/" + FilePathName;
 
         StartCoroutine(DownImgToLocal(Url, FilePathName, Image));
