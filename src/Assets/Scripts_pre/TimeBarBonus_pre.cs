@@ -71,6 +71,8 @@ public class TimeBarBonus_pre : ViewBase, AlertHandler, EventHandler
 
     void OnClickClose()
     {
+        if (m_IfDelay5)
+            return;
         m_IfDelay5 = true;
         main.SetActive(false);
         m_ControlMgr.m_AlertMgr.F_SetAlertBackAlpha(0);
