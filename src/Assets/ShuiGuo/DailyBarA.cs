@@ -60,6 +60,10 @@ public class DailyBarBonus_pre : ViewBase, AlertHandler, EventHandler
 
     private void OnClickClose()
     {
+        if (m_IfDelay5)
+        {
+            return;
+        }
         m_IfDelay5 = true;
         main.SetActive(false);
         m_ControlMgr.m_AlertMgr.F_SetAlertBackAlpha(0f);
