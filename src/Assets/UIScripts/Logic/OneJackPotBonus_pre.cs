@@ -320,6 +320,8 @@ public class OneJackPotBonus_pre : ViewBase,AlertHandler,EventHandler
 
     void OnClickClose()
     {
+        if (m_IfDelay)
+            return;
         m_IfDelay = true;
         WinCollectGo.GetComponent<BoxCollider>().enabled = false;
         if (m_OnClickBonus > 0)
