@@ -1285,9 +1285,13 @@ public class GameConsole_pre : ViewBase, EventHandler
         if (m_StartChange)
         {
             double addNum = Time.deltaTime * m_GoldChangeSpeed;
-            if (addNum < 1)
+            if (m_NewGoldAddNum && addNum < 1)
             {
                 addNum = 1;
+            }
+            else if (!m_NewGoldAddNum && addNum > -1)
+            {
+                addNum = -1;
             }
 
             m_ChangeingGold += (long)addNum;
