@@ -378,7 +378,7 @@ public class LevelDB: DataBase
 	
 	public void F_ChangePlayerDiam(int changeNum)
 	{
-		if((m_NowDaim+changeNum)>0)
+		if((m_NowDaim+changeNum)>=0)
 		{
 			F_SetPlayerDiam(m_NowDaim+changeNum);
 		}
@@ -392,7 +392,7 @@ public class LevelDB: DataBase
 	
 	public void F_ChangePlayerPointOnly(long changeNum)
 	{
-		if((m_NowPoint+changeNum)>0)
+		if((m_NowPoint+changeNum)>=0)
 		{
 			m_NowPoint +=changeNum;
 			Debuger.Log(m_NowPoint+"_"+changeNum);
@@ -401,7 +401,7 @@ public class LevelDB: DataBase
 	
 	public void F_ChangePlayerPoint(long changeNum)
 	{
-		if((m_NowPoint+changeNum)>0)
+		if((m_NowPoint+changeNum)>=0)
 		{
 			F_SetPlayerPoint(m_NowPoint+changeNum);
 		}
@@ -501,7 +501,7 @@ public class LevelDB: DataBase
 					m_selMultIndex++;
 					m_selMultIndex%= m_Multiple.Count;
 				}
-				while(m_Multiple[m_selMultIndex] < MinBet); 
+				while(m_Multiple[m_selMultIndex] < MinBet && m_Multiple.Exists(b => b >= MinBet)); 
 			}
 			else
 			{
@@ -511,7 +511,7 @@ public class LevelDB: DataBase
 					{
 						m_selMultIndex = m_Multiple.Count-1;
 					}
-				}while(m_Multiple[m_selMultIndex] < MinBet); 
+				}while(m_Multiple[m_selMultIndex] < MinBet && m_Multiple.Exists(b => b >= MinBet)); 
 			}
 		}
 		else
