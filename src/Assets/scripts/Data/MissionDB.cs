@@ -634,7 +634,7 @@ public class MissionDB : DataBase
                 if (missionNodes != null)
                 {
                     if (missionNodes.Count == 0)
-                        return;
+                        continue;
                     for (int k = 0; k < missionNodes.Count; k++)
                     {
                         MissionInfo mInfo = new MissionInfo();
@@ -909,7 +909,7 @@ public class MissionDB : DataBase
                             }
                             if (missionNodes[k].Attributes["ic_b"] != null)
                             {
-                                mInfo.IconBonus = int.Parse(missionNodes[k].Attributes["ic_b"].Value);
+                                mInfo.IconBonus = float.Parse(missionNodes[k].Attributes["ic_b"].Value);
                             }
                             else
                             {
