@@ -368,7 +368,7 @@ public class RedoubleDB : DataBase
             this.m_miniGameInfo.CovertImgZoom = new List<float>();
             for (int j = 0; j < array2.Length; j++)
             {
-                this.m_miniGameInfo.CovertImgZoom.Add(float.Parse(array2[j]));
+                this.m_miniGameInfo.CovertImgZoom.Add(float.Parse(array2[j], System.Globalization.CultureInfo.InvariantCulture));
             }
             array2 = xmlNode["gamePanel"].Attributes["ContentImgList"].Value.Split(new char[]
 			{
