@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -49,8 +50,8 @@ public partial class SlotsMachineDB : DataBase
 
             jackDataTemp.JackPotGo = int.Parse(temp[1]);
             jackDataTemp.JackPotAll = int.Parse(temp[2]);
-            jackDataTemp.JackPotValue = float.Parse(temp[3]);
-            m_JackPotMinBet = float.Parse(temp[4]);
+            jackDataTemp.JackPotValue = float.Parse(temp[3], CultureInfo.InvariantCulture);
+            m_JackPotMinBet = float.Parse(temp[4], CultureInfo.InvariantCulture);
             m_JackPotData.Add(int.Parse(temp[0]), jackDataTemp);
         }
     }
