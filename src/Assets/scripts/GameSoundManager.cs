@@ -84,6 +84,10 @@ public class GameSoundManager : ViewBase {
         }
 
         m_ChangeType = musicType;
+        if (musicType == EM_BGMusic.None)
+        {
+            return playerBGMusic();
+        }
         return true;
     }
 
