@@ -114,9 +114,10 @@ public class MoveBarMniGame_pre : ViewBase , AlertHandler , EventHandler {
 
         string _misstionName = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
         string _MultipleType = string.Empty;
+        int _Next = Num + 1;
         for( int i=0 ; i<Multiple.Length ; i++ ){
             if( !HasOpen.Contains( i ) ){
-                _MultipleType = "x" + m_ControlMgr.m_DBMgr.m_slotsDB.TopCollectMinigame[ i ];
+                _MultipleType = "x" + m_ControlMgr.m_DBMgr.m_slotsDB.TopCollectMinigame[ _Next++ ];
                 Texture2D _NeedTexture = m_ControlMgr.m_ResHelper.F_GetTextureInResPack( _misstionName , _MultipleType );
                 m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack( Multiple[ i ].GetComponent<UISprite>() , _MultipleType , _NeedTexture , "AllPngWH" , string.Empty );
                 Multiple[ i ].GetComponent<UISprite>().MakePixelPerfect();
