@@ -279,7 +279,7 @@ public class SelScenceMgr : ViewBase, EventHandler
                 m_MaxPosX -= m_infoWidth;
                 m_MissionGroupList[m_NeedGroupNum - 1].ShowGroupMission(m_Left);
                 m_MissionGroupList[m_ShowLastMissionIndex].ShowGroupMission(m_Middle);
-                m_MissionGroupList[m_ShowLastMissionIndex + 1].ShowGroupMission(m_AHRight);
+                m_MissionGroupList[(m_ShowLastMissionIndex + 1) % m_NeedGroupNum].ShowGroupMission(m_AHRight);
                 ScenceTouchStart(m_ShowLastMissionIndex);
             }
             else if (m_MissionGroupList[m_ShowLastMissionIndex].transform.localPosition.x == m_MaxPosX)
