@@ -96,9 +96,9 @@ public class PhoneHelper : ViewBase
 		AndroidSlotUitlsClass = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50006);
 		AndroidBillingClass = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50007);
 		m_PublicKey = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50008);
-		m_gameVer = float.Parse(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50009));
+		m_gameVer = float.Parse(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50009), System.Globalization.CultureInfo.InvariantCulture);
 		AndroidGoogleAnalyClass = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50011);
-		m_gameVerSetting = float.Parse(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50012));
+		m_gameVerSetting = float.Parse(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50012), System.Globalization.CultureInfo.InvariantCulture);
 		m_gamePlatform = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50013);
         m_StartTime = DateTime.Now.Ticks;
         m_TimeOutReloadGo = System.DateTime.Now;
