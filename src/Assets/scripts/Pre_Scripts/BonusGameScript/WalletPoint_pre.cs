@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class WalletPoint_pre : ViewBase
 {
@@ -52,7 +53,7 @@ public class WalletPoint_pre : ViewBase
         //设置移动位置
         DiaPointAnim.from = new Vector3(fromX, fromY, -5f);     //开始位置
         DiaPointAnim.to = new Vector3(toX, toY, -5f);           //结束位置
-        float num = float.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_WalletIconBonus);
+        float num = float.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_WalletIconBonus, CultureInfo.InvariantCulture);
         if (num - (int)num > 0)
         {
             WalletpointValue.text = num.ToString("n2");
