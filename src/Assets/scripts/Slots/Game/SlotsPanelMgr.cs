@@ -27,7 +27,7 @@ public class SlotsPanelMgr : ViewBase, EventHandler {
 	// Update is called once per frame
 	void Update () 
 	{
-		if((m_ControlMgr.m_DBMgr.m_slotsDB.V_WildAnim == "3" || m_ControlMgr.m_DBMgr.m_slotsDB.V_WildAnim == "4")){
+		if(slotsWinLineMgr != null && (m_ControlMgr.m_DBMgr.m_slotsDB.V_WildAnim == "3" || m_ControlMgr.m_DBMgr.m_slotsDB.V_WildAnim == "4")){
 			if(slotsWinLineMgr.IconToWildOnce){
 				if(m_BGEff){
 					Destroy(m_BGEff);
