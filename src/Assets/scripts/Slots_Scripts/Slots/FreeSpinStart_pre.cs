@@ -191,11 +191,11 @@ public class FreeSpinStart_pre : ViewBase,AlertHandler,EventHandler {
 				{
 					int FreeSpinResNameEff = int.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinResNameEffOnce);
 					string someFreeSpinRetriggerPrefab = FreeSpinResNameEff+"_FreeSpinRetriggerPrefab";
-					if(Resources.Load("FreeSpinResources/FreeSpinRetriggerPrefab/"+someFreeSpinRetriggerPrefab))
+					if(StartEffList2.Length>FreeSpinResNameEff&&Resources.Load("FreeSpinResources/FreeSpinRetriggerPrefab/"+someFreeSpinRetriggerPrefab))
 						StartEffList2[FreeSpinResNameEff] = Resources.Load("FreeSpinResources/FreeSpinRetriggerPrefab/"+someFreeSpinRetriggerPrefab) as GameObject;
-					else
+					else if(StartEffList2.Length>FreeSpinResNameEff)
 						StartEffList2[FreeSpinResNameEff] = null;
-					if(StartEffList2[FreeSpinResNameEff]!=null)
+					if(StartEffList2.Length>FreeSpinResNameEff&&StartEffList2[FreeSpinResNameEff]!=null)
 					{
 						if(StartEffList2.Length>FreeSpinResNameEff)
 						{
