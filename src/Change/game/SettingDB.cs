@@ -331,7 +331,15 @@ public class SettingDB : DataBase
                     string[] tempInfo = lineInfo.Split(',');
                     Debug.LogError("存檔切分出多少個數：" + tempInfo.Length);
 
-                    if (tempInfo.Length > 0 && tempInfo.Length <= 22)
+                    if (m_ControlMgr.PlatformType == EM_PlatformType.Amazon && tempInfo.Length > 22)
+                    {
+                        List<string> amzInfo = new List<string>(tempInfo);
+                        m_BaseInfoFile.Clean2_9Res = int.Parse(amzInfo[11]);
+                        amzInfo.RemoveAt(11);
+                        tempInfo = amzInfo.ToArray();
+                    }
+
+                    if (tempInfo.Length >= 7 && tempInfo.Length <= 22)
                     {
                         string[] addInfo = new string[] { "0", "1", "0", "1", "0_0_0_0_0_0" };
                         List<string> resInfo = new List<string>();
@@ -460,7 +468,7 @@ public class SettingDB : DataBase
                         }
 
                         Debuger.Log("lineInfo.Length:" + tempInfo.Length);
-                        Debuger.Log("lineInfo.Length:" + tempInfo[16]);
+                        Debuger.Log("lineInfo.Length:" + (tempInfo.Length >= 17 ? tempInfo[16] : string.Empty));
                         if (tempInfo.Length >= 17 && tempInfo[16] != string.Empty)
                         {
                             m_BaseInfoFile.NewIfNoviceTips = int.Parse (tempInfo[16]);
