@@ -171,11 +171,11 @@ public class ResHelper : ViewBase
         else
         {
             AllPathFile = "file://" + AllPath;
-            if (isTestExits)
+            if (isTestExits && File.Exists(AllPath))
             {
                 if (callBackObj != null)
                     callBackObj.SendMessage(BackFun, "1");
-                yield return true;
+                yield break;
             }
         }
 
@@ -727,6 +727,8 @@ public class ResHelper : ViewBase
         Debuger.Log("获得文件大小为（mb）：" + V_DownFileSize);
         try
         {
+            this.ftpStream = null;
+            this.response = null;
             this.response = this.m_FtpDownRequest.GetResponse() as FtpWebResponse;
             this.ftpStream = response.GetResponseStream();
 
@@ -750,8 +752,10 @@ public class ResHelper : ViewBase
                 V_IsDownFile = false;
                 m_DownLoadFileStream.Flush();
                 m_DownLoadFileStream.Close();
-                ftpStream.Close();
-                response.Close();
+                if (ftpStream != null)
+                    ftpStream.Close();
+                if (response != null)
+                    response.Close();
                 Debuger.Log("下载过程Abort");
                 if (DownFinsh_CallBack != null)
                 {
@@ -765,6 +769,8 @@ public class ResHelper : ViewBase
         ftpStream.Close();
         m_DownLoadFileStream.Close();
         response.Close();
+        if (File.Exists(m_DownFilePath))
+            File.Delete(m_DownFilePath);
         File.Move(m_DownFileTmpPath, m_DownFilePath);
         Debuger.LogError("移动文件完成");
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DownLoadComplete, "1", null);
