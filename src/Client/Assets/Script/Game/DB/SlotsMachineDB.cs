@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 public partial class SlotsMachineDB : DataBase
@@ -1086,6 +1087,7 @@ public partial class SlotsMachineDB : DataBase
                         }
                         if (_nodeList[i].Attributes["doubleJackPot"] != null)
                         {
+                            m_DoubleJackPotIconList.Clear();
                             string[] _cIndex = _nodeList[i].Attributes["doubleJackPot"].Value.Split(new char[] { ',' });
                             for (int j = 0; j < _cIndex.Length; j++)
                             {
@@ -1319,6 +1321,7 @@ public partial class SlotsMachineDB : DataBase
                     m_ChangeWildInfo.FreeSpinWild = string.Empty;
 
                     m_ChangeWildInfo.Play = string.Empty;
+                    m_ChangeWildInfo.CollectEffNum = string.Empty;
                     m_ChangeWildInfo.FristCollectEffNum = string.Empty;
                 }
             }
@@ -1337,6 +1340,7 @@ public partial class SlotsMachineDB : DataBase
                 m_ChangeWildInfo.FreeSpinWild = string.Empty;
 
                 m_ChangeWildInfo.Play = string.Empty;
+                m_ChangeWildInfo.CollectEffNum = string.Empty;
                 m_ChangeWildInfo.FristCollectEffNum = string.Empty;
             }
 
@@ -1420,7 +1424,7 @@ public partial class SlotsMachineDB : DataBase
                         V_SpecShowImg = _nodeList[i].Attributes["img"].Value;
                         if (_nodeList[i].Attributes["transparent"] != null)
                         {
-                            V_SpecShowTransparent = float.Parse(_nodeList[i].Attributes["transparent"].Value);
+                            V_SpecShowTransparent = float.Parse(_nodeList[i].Attributes["transparent"].Value, CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -1728,6 +1732,10 @@ public partial class SlotsMachineDB : DataBase
                     for (int i = 0; i < _nodeList.Count; i++)
                     {
                         V_SpinBonus = _nodeList[i].Attributes["spinbonus"].Value;
+                        V_SpinBonus2 = string.Empty;
+                        V_SpinBonusMain = string.Empty;
+                        V_SpinBonusAnim = string.Empty;
+                        V_SpinBonusBtn = string.Empty;
 
                         if (_nodeList[i].Attributes["spinbonusSound"] != null)
                         {
