@@ -599,6 +599,16 @@ public class RewardBoxNew_pre : ViewBase {
 		m_ShowScatter = false;
 		m_ShowWild = false;
 		m_ShowLongIcon = false;
+		m_ShowIcon_1 = false;
+		m_ShowIcon_2 = false;
+		m_ShowIcon_3 = false;
+		m_ShowIcon_4 = false;
+		m_ShowIcon_6 = false;
+		m_ShowIcon_7 = false;
+		m_ShowIcon_8 = false;
+		m_ShowIcon_9 = false;
+		m_ShowIcon_10 = false;
+		m_ShowSpinBonus = false;
         switch (specIconId)
 		{
 			case EM_SoltsIconInfo.icon_1:
