@@ -17,14 +17,15 @@ public class FirstPurch_pre : ViewBase, AlertHandler, EventHandler
         base.RegisterEventHandle(EM_GAMEEVENT.CheckPay, this);
         base.RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
         m_FirstPurchInfo = ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_PurchInfo;
-        m_BtnCount = m_FirstPurchInfo.Pid.Count;
         if (m_FirstPurchInfo != null)
         {
+            m_BtnCount = m_FirstPurchInfo.Pid.Count;
             this.ShowNotEnoughCoinsInfo();
         }
         else
         {
             this.OnClickClose();
+            return;
         }
         if (m_FirstPurchInfo.Coins.Count >= 2)
         {
