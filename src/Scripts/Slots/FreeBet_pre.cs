@@ -265,19 +265,19 @@ public class FreeBet_pre : ViewBase, AlertHandler
         switch ((EM_MulitiplyType)ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeBet)
         {
             case EM_MulitiplyType.Mulitiply_2:
-                EffMaxLists[result * 4].SetActive(true);
+                EffMaxLists[result * 5].SetActive(true);
                 break;
             case EM_MulitiplyType.Mulitiply_3:
-                EffMaxLists[result * 4 + 1].SetActive(true);
+                EffMaxLists[result * 5 + 1].SetActive(true);
                 break;
             case EM_MulitiplyType.Mulitiply_5:
-                EffMaxLists[result * 4 + 2].SetActive(true);
+                EffMaxLists[result * 5 + 2].SetActive(true);
                 break;
             case EM_MulitiplyType.Mulitiply_7:
-                EffMaxLists[result * 4 + 3].SetActive(true);
+                EffMaxLists[result * 5 + 3].SetActive(true);
                 break;
             case EM_MulitiplyType.Mulitiply_10:
-                EffMaxLists[result * 4 + 4].SetActive(true);
+                EffMaxLists[result * 5 + 4].SetActive(true);
                 break;
         }
     }
