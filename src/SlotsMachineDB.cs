@@ -741,11 +741,12 @@ public partial class SlotsMachineDB : DataBase
 			#endregion
 			#region iconChange
 
+			int tempLineIndex = 0;
 			for(int i = 0; i <  m_winNum.Count; i ++)
 			{
 				if(m_winLine[i] == 0)
 				{
-					string[] templines = m_winLineList[i].Split(new char[]{','});
+					string[] templines = m_winLineList[tempLineIndex++].Split(new char[]{','});
 					
 					Debuger.Log("m_AddIconEachRow:"+m_AddIconEachRow[m_RowCount -1]);
 					
