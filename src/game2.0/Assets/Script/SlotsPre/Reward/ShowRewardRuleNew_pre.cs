@@ -136,8 +136,9 @@ public class ShowRewardRuleNew_pre : ViewBase {
 	private void CheckRewardBox(){
 		m_NeedBoxNum = m_IconNum;
 		if(m_NeedBoxNum >= m_BoxList.Count){
-			int r_TransNum = m_NeedBoxNum - m_BoxList.Count;
-			for(int i = 0; i<r_TransNum;i++){
+			int r_StartIndex = m_BoxList.Count;
+			int r_TransNum = m_NeedBoxNum - r_StartIndex;
+			for(int i = r_StartIndex; i<r_StartIndex + r_TransNum;i++){
 
 				//只能启动一次动画
 				if(!m_ControlMgr.m_DBMgr.m_slotsDB.V_RewardIconAnimFather.Contains(int.Parse(m_boxIndex[i])))
@@ -156,6 +157,10 @@ public class ShowRewardRuleNew_pre : ViewBase {
 			for(int i =0 ; i < m_BoxList.Count; i++){
 				if(i < m_NeedBoxNum){
 					m_BoxList[i].gameObject.SetActive(true);
+					if(m_IsSpecReward)
+						m_BoxList[i].F_InitBoxSpec(m_lineId, int.Parse(m_boxIndex[i]));
+					else
+						m_BoxList[i].F_InitBox(m_lineId, int.Parse(m_boxIndex[i]));
 				}
 				else{
 					m_BoxList[i].F_CloseThisBox();
