@@ -15,13 +15,18 @@ public class RaceHistoryBox_pre : ViewBase {
 	
 	private int m_HistoryIndex = 0;
 	private RaceDB.HistoryInfo m_info = null;
+	private bool m_Started = false;
 
 	public void F_InitHistoryBox(int index){
 		safeUseDB();
 		m_HistoryIndex = index;
+		if(m_Started){
+			setHistoryInfo();
+		}
 	}
 	
 	void Start () {
+		m_Started = true;
 		setHistoryInfo();
 	}
 	
