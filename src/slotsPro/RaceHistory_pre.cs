@@ -40,6 +40,9 @@ public class RaceHistory_pre : ViewBase {
 	}
 	
 	private void CheckEnoughBox(){
+		for(int i = 0; i < m_NeedShowNum && i < m_HistoryList.Count; i++){
+			m_HistoryList[i].gameObject.SetActive(true);
+		}
 		
 		if(m_NeedShowNum > m_HistoryList.Count){
 			for(int i = m_HistoryList.Count ; i < m_NeedShowNum; i++){
