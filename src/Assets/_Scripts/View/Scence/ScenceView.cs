@@ -305,6 +305,9 @@ public class ScenceView : ViewBase, EventHandler
 						m_ControlMgr.m_DBMgr.m_LvDB.V_NextOpenMission.RemoveAt (0);
 						DownLoadNextLevel ();
 					}
+				} else {
+					m_ControlMgr.m_DBMgr.m_LvDB.V_NextOpenMission.RemoveAt (0);
+					DownLoadNextLevel ();
 				}
 			}
 		}
