@@ -33,6 +33,8 @@ public class ControlManager : MonoBehaviour
     void Awake()
     {
         Application.targetFrameRate = 60;
+        //服务器和配置里的小数都用点号，不随设备语言变
+        System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
     }
 
     void Start()
