@@ -171,7 +171,7 @@ namespace Game.Tests
 
         // MissionDB.SlotsInfo_CallBack fills the last page with empty boxes whatever the count (its loop reads the
         // growing count), and shows one or two pages' worth three or two times round; a reply without slots leaves the
-        // list as it was.
+        // list as it was, and a group without machines is passed over.
         [Fact]
         public void AnyMachineCountFillsWholePages()
         {
@@ -196,6 +196,9 @@ namespace Game.Tests
 
                 Missions.SlotsInfo_CallBack("<root></root>");
                 Assert.Equal(18, Missions.V_MissionNum);
+
+                Missions.SlotsInfo_CallBack(shipped.Replace("<slots type=\"0\">", "<slots type=\"1\"></slots><slots type=\"0\">").Replace("{server}", run.Player.ServerAddress));
+                Assert.Equal(24, Missions.V_MissionNum);
             }
         }
 

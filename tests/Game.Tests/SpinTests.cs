@@ -66,6 +66,17 @@ namespace Game.Tests
             }
         }
 
+        // A stake of all the coins leaves none.
+        [Fact]
+        public void AStakeOfAllTheCoinsLeavesNone()
+        {
+            using (GameRun run = new GameRun(r => r.Edit("loading2", "gold=\"50000\"", "gold=\"2500\"")))
+            {
+                EnterMachine(run);
+                Assert.Contains("label  Camera/Console/GoldNum: $0\n", Spin(run, 1.5));
+            }
+        }
+
         // The first game's spin is the tutorial's own: no post, no stake, a win of one total bet; the tutorial ends on
         // its own some seconds later, and the next spin goes to the server.
         [Fact]
@@ -247,6 +258,9 @@ namespace Game.Tests
                 Assert.Equal("2,5,14", slots.F_GetLineIdListByIndex(0));
                 Assert.Equal(3, slots.F_GetWinIconNumByLine(0));
                 Assert.True(slots.V_IsMaxIconShow);
+
+                spin(Result("win=\"600\" line=\"1,5,3,500|0,13,2_5_14,100\" plg=\"60950\""));
+                Assert.Equal("2,5,14", slots.F_GetLineIdListByIndex(1));
 
                 spin(Result("win=\"0\" line=\"\" plg=\"60850\"").Replace("special=\"\"", "special=\"0,12,0_6_12\""));
                 Assert.Equal(EM_RewardStyle.SpecialReward, slots.V_RewardStyle);
