@@ -441,6 +441,7 @@ public partial class SlotsMachineDB : DataBase
 						m_winLine.Add(int.Parse(templinestr[0]));
 						m_winPoint.Add(int.Parse(templinestr[1]));
 						m_winNum.Add(int.Parse(templinestr[2]));
+						m_winLineList.Add(string.Empty);
 						
 						if(templinestr.Length > 3)
 						{
@@ -740,11 +741,12 @@ public partial class SlotsMachineDB : DataBase
 			#endregion
 			#region iconChange
 
+			int tempLineIndex = 0;
 			for(int i = 0; i <  m_winNum.Count; i ++)
 			{
 				if(m_winLine[i] == 0)
 				{
-					string[] templines = m_winLineList[i].Split(new char[]{','});
+					string[] templines = m_winLineList[tempLineIndex++].Split(new char[]{','});
 					
 					Debuger.Log("m_AddIconEachRow:"+m_AddIconEachRow[m_RowCount -1]);
 					
