@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 10: a spin reply with @game takes the player through the machine's bonus game (the intro effect, the scene
+    // A spin reply with @game takes the player through the machine's bonus game (the intro effect, the scene
     // the machine's getSlotInfo @sh/@gt names, the "speacial" result) and back to the machine with the win.
     public class BonusGameTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 11: after a win whose spin reply offers it (@wm), the Double button opens the card game; the "wm" reply says
+    // After a win whose spin reply offers it (@wm), the Double button opens the card game; the "wm" reply says
     // win or lose; the take button, or the loss, closes it and the coins follow. And the double-win / double-race
     // activity badges of the Game scene.
     public class DoubleUpTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 12: free coins and daily bonuses, from the lobby as the player collects them.
+    // Free coins and daily bonuses, from the lobby as the player collects them.
     public class FreeCoinsTests
     {
         static LevelDB LvDB { get { return GameRun.Control.m_DBMgr.m_LvDB; } }

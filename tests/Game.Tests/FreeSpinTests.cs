@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 6: free spins (the award popup, the choice of a package, the wheels, the counter, the end popup) and respins.
+    // Free spins (the award popup, the choice of a package, the wheels, the counter, the end popup) and respins.
     public class FreeSpinTests
     {
         internal const string FairyCrystal = "Mission_1", FranksteinCash = "Mission_2", GoldenPhoenix = "Mission_8", JadePrincess = "Mission_9", ThreePanda = "Mission_11";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 8 and 9: the jackpots and the collect bars of the demo machines, from the lobby through their spins.
+    // The jackpots and the collect bars of the demo machines, from the lobby through their spins.
     public class JackpotBarsTests
     {
         static SlotsMachineDB Slots { get { return GameRun.Control.m_DBMgr.m_slotsDB; } }
@@ -24,7 +24,7 @@ namespace Game.Tests
             return run.Do("tap OnClickSpin", "tap OnClickedSpinRelease", "wait " + seconds, "screen");
         }
 
-        // Job 8: a spin that wins the Grand (spin-jackpot) plays the jackpot cells, the marks' flight ends the bar's
+        // A spin that wins the Grand (spin-jackpot) plays the jackpot cells, the marks' flight ends the bar's
         // counters' update, the Grand's bonus panel pays its value when collected, and the spin's end goes on.
         [Fact]
         public void AJackpotWinIsPaidThroughItsBonusPanel()
@@ -47,7 +47,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 9: the dragons of a spin (spin-dragons) come one kind after the other to their counters, then the
+        // The dragons of a spin (spin-dragons) come one kind after the other to their counters, then the
         // dragon bonus is paid.
         [Fact]
         public void CollectedDragonsFillTheirCountersAndPayTheBonus()

@@ -13,7 +13,7 @@ namespace Game.Tests
             return (bool)typeof(LvExpShow_pre).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lv);
         }
 
-        // Issue 25: a tap on the level asks getPlayerWins; the history button grows the race history open with a row a
+        // A tap on the level asks getPlayerWins; the history button grows the race history open with a row a
         // t_history win, and a second tap shrinks it shut, its tween's end (OnHistoryEnd) clearing LvExpShow's flag.
         [Fact]
         public void TheHistoryButtonShowsTheRaceHistoryOfTheReply()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 1-3: the start and the guest login, the lobby and its machine pages, entering a machine and going back.
+    // The start and the guest login, the lobby and its machine pages, entering a machine and going back.
     public class LoginLobbyTests
     {
         // A second start, past the first start's tutorial: the guest's Facebook offer closed, the lobby up.
@@ -25,7 +25,7 @@ namespace Game.Tests
         // The centered lobby page, as UICenterOnChild holds it ("MissionGroup_<page>").
         static string Page { get { return GameRun.Find("Groups").GetComponent<UICenterOnChild>().centeredObject.name; } }
 
-        // Job 1: a first start checks the version, logs in as a guest and opens the lobby with the server's player; the
+        // A first start checks the version, logs in as a guest and opens the lobby with the server's player; the
         // next start sends the id the server gave and offers the Facebook login on the way to the lobby.
         [Fact]
         public void AFirstStartLogsInAsAGuestAndTheNextSendsTheServersId()
@@ -80,7 +80,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2: the lobby shows the player's coins, level and exp, and the machines in pages of six; the arrows turn
+        // The lobby shows the player's coins, level and exp, and the machines in pages of six; the arrows turn
         // the pages (the list of 12 is shown twice round, so the pages go round), the dot follows, and only the page
         // in view takes taps.
         [Fact]
@@ -151,7 +151,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2's harmless mistake: a locked machine (s@io=0) shakes its lock; nothing downloads, opens or loads.
+        // The lobby's harmless mistake: a locked machine (s@io=0) shakes its lock; nothing downloads, opens or loads.
         [Fact]
         public void ALockedMachineShakesItsLockAndOpensNothing()
         {
@@ -202,7 +202,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3: a machine's pack downloads on the first tap; the second enters through the "test" scene to the
+        // A machine's pack downloads on the first tap; the second enters through the "test" scene to the
         // loading screen with its bet buttons; a locked bet's cover takes its tap and shows its level, an open bet opens
         // "Game" with the pack loaded; back goes to the lobby and unloads the pack.
         [Fact]

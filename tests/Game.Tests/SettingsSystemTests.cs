@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 19: the lobby's gear menu, the game settings and their save files, the info and system popups, the popup
+    // The lobby's gear menu, the game settings and their save files, the info and system popups, the popup
     // queue, the sounds.
     public class SettingsSystemTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 13: the shop and purchases. The billing stand-in answers unpaid; a test may set it paid to see the verify path.
+    // The shop and purchases. The billing stand-in answers unpaid; a test may set it paid to see the verify path.
     public class ShopTests : IDisposable
     {
         static LevelDB LvDB { get { return GameRun.Control.m_DBMgr.m_LvDB; } }

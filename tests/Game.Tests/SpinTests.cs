@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 4: bet and spin in a machine of the Game scene.
+    // Bet and spin in a machine of the Game scene.
     public class SpinTests
     {
         // From the start to a machine, past the first game's tutorial (tapped twice where its pack downloads first).

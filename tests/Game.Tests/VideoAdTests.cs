@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 14: a rewarded video for coins. The ad stand-ins always have an ad ready and play it to the end.
+    // A rewarded video for coins. The ad stand-ins always have an ad ready and play it to the end.
     public class VideoAdTests
     {
         static LevelDB LvDB { get { return GameRun.Control.m_DBMgr.m_LvDB; } }

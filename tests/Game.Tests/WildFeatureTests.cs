@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 7: the wild and symbol features that a machine's SlotsSet turns on and a spin reply asks for.
+    // The wild and symbol features that a machine's SlotsSet turns on and a spin reply asks for.
     public class WildFeatureTests
     {
         static SlotsMachineDB Slots { get { return GameRun.Control.m_DBMgr.m_slotsDB; } }

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 5: the win popups after a spin, the level-up, the pay table and the special-rule overlay.
+    // The win popups after a spin, the level-up, the pay table and the special-rule overlay.
     public class WinPopupsTests
     {
         static string Result(string win, string line, long plg, string more = "")
