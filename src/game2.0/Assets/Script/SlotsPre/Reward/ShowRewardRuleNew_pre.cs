@@ -136,9 +136,7 @@ public class ShowRewardRuleNew_pre : ViewBase {
 	private void CheckRewardBox(){
 		m_NeedBoxNum = m_IconNum;
 		if(m_NeedBoxNum >= m_BoxList.Count){
-			int r_StartIndex = m_BoxList.Count;
-			int r_TransNum = m_NeedBoxNum - r_StartIndex;
-			for(int i = r_StartIndex; i<r_StartIndex + r_TransNum;i++){
+			for(int i = m_BoxList.Count; i<m_NeedBoxNum;i++){
 
 				//只能启动一次动画
 				if(!m_ControlMgr.m_DBMgr.m_slotsDB.V_RewardIconAnimFather.Contains(int.Parse(m_boxIndex[i])))
