@@ -666,11 +666,11 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
                             m_RespinRow5 = false;
                         }
 
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(3) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(3) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(3) == 11)
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 11)
                         {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 11)
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 11) && (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 11))
                                 {
                                     if (!m_RespinRow2)
                                     {
@@ -859,11 +859,11 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
                     }
                     if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)
                     {
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 11)
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 11)
                         {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 11)
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 11) && (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 11))
                                 {
                                     if (!m_RespinRow3)
                                     {
@@ -1164,11 +1164,11 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
                     }
                     if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)
                     {
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 11)
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 11)
                         {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 11)
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 11) && (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(15) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(15) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(15) == 11))
                                 {
                                     if (!m_RespinRow4)
                                     {
@@ -1257,11 +1257,11 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
 
                             if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 11)
+                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 11)
                                 {
-                                    if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 11)
+                                    if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 11)
                                     {
-                                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 11)
+                                        if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 11) && (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 11))
                                         {
                                             if (!m_RespinRow5)
                                             {
@@ -1547,11 +1547,11 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
                     }
                     if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)
                     {
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 11)
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 11)
                         {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 11)
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 11) && (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 8 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 9 || m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 11))
                                 {
                                     if (!m_RespinRow5)
                                     {
@@ -2036,13 +2036,15 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
                 HideIconSpec(0);
                 HideIconSpec(1);
                 HideIconSpec(2);
+                HideIconSpec(3);
             }
             else if (m_CloneHide == 2)
             {
                 CreateClone(1);
-                HideIconSpec(3);
                 HideIconSpec(4);
                 HideIconSpec(5);
+                HideIconSpec(6);
+                HideIconSpec(7);
             }
             else if (m_CloneHide == 3)
             {
@@ -2055,23 +2057,26 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
                     }
                 }
                 CreateClone(2);
-                HideIconSpec(6);
-                HideIconSpec(7);
                 HideIconSpec(8);
-            }
-            else if (m_CloneHide == 4)
-            {
-                CreateClone(3);
                 HideIconSpec(9);
                 HideIconSpec(10);
                 HideIconSpec(11);
             }
-            else if (m_CloneHide == 5)
+            else if (m_CloneHide == 4)
             {
-                CreateClone(4);
+                CreateClone(3);
                 HideIconSpec(12);
                 HideIconSpec(13);
                 HideIconSpec(14);
+                HideIconSpec(15);
+            }
+            else if (m_CloneHide == 5)
+            {
+                CreateClone(4);
+                HideIconSpec(16);
+                HideIconSpec(17);
+                HideIconSpec(18);
+                HideIconSpec(19);
             }
             m_CloneHide = 0;
         }

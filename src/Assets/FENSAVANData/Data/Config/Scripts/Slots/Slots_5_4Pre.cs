@@ -755,17 +755,20 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                             m_RespinRow4 = false;
                             m_RespinRow5 = false;
                         }
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(3) == 8 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(3) == 9 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(3) == 11)
-                        {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 8 ||
-                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 9 ||
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 8 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 9 ||
                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(4) == 11)
+                        {
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 8 ||
+                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 9 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 8 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 9 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(5) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 11) &&
+                                    (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 11))
                                 {
                                     if (m_RespinRow2 == false)
                                     {
@@ -952,17 +955,20 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                     }
                     if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)//Respin滚轴
                     {
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 8 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 9 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(6) == 11)
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 8 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 9 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 11)
                         {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 8 ||
-                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 9 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(7) == 11)
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 8 ||
+                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 9 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 8 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 9 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(8) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 11) &&
+                                    (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 11))
                                 {
                                     if (m_RespinRow3 == false)
                                     {
@@ -1243,17 +1249,20 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                     }
                     if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)//Respin滚轴
                     {
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 8 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 9 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(9) == 11)
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 8 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 9 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 11)
                         {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 8 ||
-                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 9 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(10) == 11)
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 8 ||
+                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 9 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 8 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 9 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(11) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 11) &&
+                                    (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(15) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(15) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(15) == 11))
                                 {
                                     if (m_RespinRow4 == false)
                                     {
@@ -1340,17 +1349,20 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                             m_ifStartBounsScatterEvent = false;
                             if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)//Respin滚轴
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 8 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 9 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 11)
+                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 11)
                                 {
-                                    if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 8 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 9 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 11)
+                                    if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 11)
                                     {
-                                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 8 ||
-                                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 9 ||
-                                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 11)
+                                        if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 8 ||
+                                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 9 ||
+                                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 11) &&
+                                            (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 8 ||
+                                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 9 ||
+                                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 11))
                                         {
                                             if (m_RespinRow5 == false)
                                             {
@@ -1596,17 +1608,20 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                     }
                     if(m_ControlMgr.m_DBMgr.m_slotsDB.V_RespinNum != -1)//Respin滚轴
                     {
-                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 8 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 9 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(12) == 11)
+                        if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 8 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 9 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(16) == 11)
                         {
-                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 8 ||
-                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 9 ||
-                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(13) == 11)
+                            if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 8 ||
+                             m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 9 ||
+                            m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(17) == 11)
                             {
-                                if (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 8 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 9 ||
-                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(14) == 11)
+                                if ((m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(18) == 11) &&
+                                    (m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 8 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 9 ||
+                                    m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(19) == 11))
                                 {
                                     if (m_RespinRow5 == false)
                                     {
@@ -1904,13 +1919,15 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                 HideIconSpec(0);
                 HideIconSpec(1);
                 HideIconSpec(2);
+                HideIconSpec(3);
             }
             else if (m_CloneHide == 2)
             {
                 CreateClone(1);
-                HideIconSpec(3);
                 HideIconSpec(4);
                 HideIconSpec(5);
+                HideIconSpec(6);
+                HideIconSpec(7);
             }
             else if (m_CloneHide == 3)
             {
@@ -1923,23 +1940,26 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                     }
                 }
                 CreateClone(2);
-                HideIconSpec(6);
-                HideIconSpec(7);
                 HideIconSpec(8);
-            }
-            else if (m_CloneHide == 4)
-            {
-                CreateClone(3);
                 HideIconSpec(9);
                 HideIconSpec(10);
                 HideIconSpec(11);
             }
-            else if (m_CloneHide == 5)
+            else if (m_CloneHide == 4)
             {
-                CreateClone(4);
+                CreateClone(3);
                 HideIconSpec(12);
                 HideIconSpec(13);
                 HideIconSpec(14);
+                HideIconSpec(15);
+            }
+            else if (m_CloneHide == 5)
+            {
+                CreateClone(4);
+                HideIconSpec(16);
+                HideIconSpec(17);
+                HideIconSpec(18);
+                HideIconSpec(19);
             }
             
             m_CloneHide = 0;
