@@ -1610,6 +1610,7 @@ public class Slots3_1_3_pre : ViewBase, EventHandler
                     ShowIcon();
                     if (m_IfSpinStop && m_ControlMgr.m_DBMgr.m_slotsDB.V_ChangeIcon.ContainsKey(4))
                     {
+                        m_Clone5To4 = true;
                         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.IconStopChangeClone, m_ControlMgr.m_DBMgr.m_slotsDB.V_ChangeIcon[4].ToString(), null);
                     }
                 }

@@ -1680,6 +1680,7 @@ public class Slots_5_4Pre : ViewBase, EventHandler
                     {
                         if (m_ControlMgr.m_DBMgr.m_slotsDB.V_ChangeIcon.ContainsKey(4))
                         {
+                            m_Clone5To4 = true;
                             m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.IconStopChangeClone, m_ControlMgr.m_DBMgr.m_slotsDB.V_ChangeIcon[4].ToString(), null);
                         }
                     }
