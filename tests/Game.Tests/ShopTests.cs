@@ -248,6 +248,12 @@ namespace Game.Tests
                 run.Do("wait 7", "tap OnClickClose", "wait 10");
                 Assert.True(GameRun.Find("Camera/CoolDownShopping").GetComponent<CoolDownShopping_pre>().CollBox.enabled);
 
+                // An index that the activities lack opens the window empty, and it closes without a fault.
+                GameRun.Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.ActiveInfoBox, "9", null, string.Empty, true);
+                run.Do("wait 1", "tap OnClickClose", "wait 1");
+                Assert.Null(GameRun.Find("ActiveInfoBox(Clone)"));
+                Assert.Equal(0, Engine.ExceptionCount);
+
                 string screen = run.Do("tap OnClickColl", "wait 1", "screen");
                 Assert.Contains("ActiveInfoBox(Clone)/TimeCoins: 200,000", screen);
                 Assert.Contains("ActiveInfoBox(Clone)/TimePrice: $ 4.99", screen);

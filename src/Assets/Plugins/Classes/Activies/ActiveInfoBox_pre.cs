@@ -83,9 +83,9 @@ public class ActiveInfoBox_pre : ViewBase, AlertHandler, EventHandler
 		else
 		{
 			this.m_activeInfo = ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveByIndex(this.m_ActiveIndex);
-			ViewBase.m_ControlMgr.m_PhoneHelper.GetEventTrackActiviesShowIndex(this.m_activeInfo.Id);
 			if (this.m_activeInfo != null)
 			{
+				ViewBase.m_ControlMgr.m_PhoneHelper.GetEventTrackActiviesShowIndex(this.m_activeInfo.Id);
 				if (this.m_activeInfo.ActType.Count > 0 && this.m_activeInfo.ActType[0] == 7)
 				{
 					ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.ShopNew2, "0", null, string.Empty, true);
@@ -113,7 +113,7 @@ public class ActiveInfoBox_pre : ViewBase, AlertHandler, EventHandler
 
 	private void Update()
 	{
-		if (this.m_ActiveIndex != -1)
+		if (this.m_ActiveIndex != -1 && this.m_activeInfo != null)
 		{
 			if (this.m_activeInfo.TimePos != new Vector2(99999f, 99999f))
 			{
@@ -176,7 +176,7 @@ public class ActiveInfoBox_pre : ViewBase, AlertHandler, EventHandler
 		this.UnregisterObjEvent(this);
 		ViewBase.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel, string.Empty, string.Empty);
 		ViewBase.m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("active", true);
-		if (this.m_ActiveIndex != -1)
+		if (this.m_ActiveIndex != -1 && this.m_activeInfo != null)
 		{
 			if (this.m_activeInfo.type == 2)
 			{
